@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class GameDataManager : MonoBehaviour {
+
+	private static GameDataManager instance;
+	public static GameDataManager GetInstance () {
+		if (instance == null) {
+			instance = new GameDataManager();
+		}
+		return instance;
+	}
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class LoadingPage : MonoBehaviour {
+	
+	public GameObject Teaching1;
+	public GameObject Teaching2;
+	public GameObject Teaching3;
+	public GameObject Teaching4;
+
+    public SkeletonAnimation player1;
+    public SkeletonAnimation player2;
+
+	void Start () {
+	}
+
+    public void hidePlayer() {
+        player1.gameObject.SetActive(false);
+        player2.gameObject.SetActive(false);
+    }
+
+    public void showPlayer() {
+        player1.gameObject.SetActive(true);
+        player2.gameObject.SetActive(true);
+    }
+
+	public void hideTeaching(){
+		Teaching1.gameObject.SetActive(false);
+		Teaching2.gameObject.SetActive(false);
+		Teaching3.gameObject.SetActive(false);
+		Teaching4.gameObject.SetActive(false);
+	}
+
+	public void showTeaching(){
+		Teaching1.gameObject.SetActive(true);
+        Teaching2.gameObject.SetActive(true);
+        Teaching3.gameObject.SetActive(true);
+        Teaching4.gameObject.SetActive(true);
+	}
+
+    private void Update() {
+    }
+
+	public void displayTeaching1(){
+		Teaching1.gameObject.SetActive(true);
+        Teaching2.gameObject.SetActive(false);
+        Teaching3.gameObject.SetActive(false);
+        Teaching4.gameObject.SetActive(false);
+	}
+
+	public void displayTeaching2(){
+		Teaching1.gameObject.SetActive(false);
+        Teaching2.gameObject.SetActive(true);
+        Teaching3.gameObject.SetActive(false);
+        Teaching4.gameObject.SetActive(false);
+	}
+
+    public void displayTeaching3(){
+		Teaching1.gameObject.SetActive(false);
+        Teaching2.gameObject.SetActive(false);
+        Teaching3.gameObject.SetActive(true);
+        Teaching4.gameObject.SetActive(false);
+	}
+    public void displayTeaching4() {
+        Teaching1.gameObject.SetActive(false);
+        Teaching2.gameObject.SetActive(false);
+        Teaching3.gameObject.SetActive(false);
+        Teaching4.gameObject.SetActive(true);
+    }
+}

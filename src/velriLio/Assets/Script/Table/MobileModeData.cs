@@ -1,0 +1,6 @@
+public class MobileModeData
+{
+	public int id;
+	public string name;
+	public string tips;
+}
