@@ -1584,9 +1584,3 @@ public enum DifficultyEnum{
 		Easy, 
 	}
 
-public class Postion
-{
-	public int x, y, index;
-	public int flg;
-
-}
