@@ -51,6 +51,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
+		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy
 		{

@@ -99,7 +99,7 @@ namespace UnityEngine
 
 	public class Animation : Behaviour { }
 	public class CharacterController : Component { }
-	public class Rigidbody : Component { public bool isKinematic; public bool useGravity = true; }
+	public class Rigidbody : Component { public float mass = 1, drag; public bool useGravity = true, freezeRotation; }
 
 	public class Collider : Component
 	{

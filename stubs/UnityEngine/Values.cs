@@ -10,6 +10,10 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static explicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
+		public static bool operator ==(Vector2 a, Vector2 b) { return (Vector3)a == (Vector3)b; }
+		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
+		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
+		public override int GetHashCode() { return ((Vector3)this).GetHashCode(); }
 		public override string ToString() { return string.Format("({0:0.00}, {1:0.00})", x, y); }
 	}
 

@@ -11,6 +11,26 @@ public class LoadingPage : MonoBehaviour {
     public SkeletonAnimation player2;
 
 	void Start () {
+		if (GlobalData.isUIScene) {
+			hidePlayer();
+			hideTeaching();
+			Invoke("loadNextScene", 2f);
+		} else {
+			showPlayer();
+			displayTeaching1();
+			Invoke("displayTeaching2", 2f);
+			Invoke("displayTeaching3", 4f);
+			Invoke("displayTeaching4", 6f);
+			Invoke("loadNextScene", 8f);
+		}
+	}
+
+	void loadNextScene() {
+		if (GlobalData.isUIScene) {
+			Application.LoadLevel("bomberman");
+		} else {
+			Application.LoadLevel("gameScene");
+		}
 	}
 
     public void hidePlayer() {

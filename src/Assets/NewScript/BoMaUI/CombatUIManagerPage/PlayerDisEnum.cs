@@ -1,0 +1,7 @@
+public enum PlayerDisEnum
+{
+	LIFE,
+	ZHADAN,
+	FIREPOWER,
+	SPEED
+}

@@ -1,0 +1,5 @@
+public enum PageIndexEnum
+{
+		MODESELECTPAGE,
+		SELECTGAMELEVELPAGE
+}
