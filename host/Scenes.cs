@@ -50,7 +50,14 @@ public static class Scenes
 		MainCamera();
 		Add<AudioControl>(GameObject.Find("Main Camera"));
 		Bindings();
-		Add<GameScene>(new GameObject("GameScene"));
+		SelectGameLevelPage levels = Add<GameScene>(new GameObject("GameScene")).selectGameLevelPage;
+		levels.P2Level = new GameObject[20];
+		for (int i = 0; i < 20; i++)
+		{
+			((levelUImodel)typeof(SelectGameLevelPage).GetField("level" + (i + 1)).GetValue(levels)).transform.localPosition = new Vector3(i, 0, 0);
+			levels.P2Level[i] = Child(levels.gameObject, "P2Level" + (i + 1));
+			levels.P2Level[i].transform.localPosition = new Vector3(i, -0.3f, 0);
+		}
 	}
 
 	static void BattleScene()
@@ -83,8 +90,116 @@ public static class Scenes
 		Add<BXJoystickBinding>(new GameObject(Binding));
 	}
 
+	const float Tile = 0.72f;
+
+	/// <summary>The prefabs the scripts load by path (gameDef's paths and the tables' ids), and the Spine data the pages wait on.</summary>
 	static void Prefabs()
 	{
+		gameDef def = gameDef.GetInstance();
+		TableManager tables = TableManager.GetInstance();
+		foreach (ConstructionData c in tables.ConstructionDataTable.Values)
+		{
+			bool door = c.pairId != 0;
+			GameObject tile = Prefab(def.map_prefab + c.id, door ? "men" : "map");
+			tile.AddComponent<MapKuai>();
+			Box(tile, Tile, door ? 1f : 0.1f, door);
+			GameObject broken = Prefab(def.map_prefab + c.id + "_BAO", "Untagged");
+			broken.AddComponent<SkeletonAnimation>();
+			broken.AddComponent<MapKuaiZhaHui>();
+		}
+		foreach (string part in new[] { "301911", "301922" })
+			Box(Prefab(def.map_prefab + part, "map"), Tile, 0.1f, false).gameObject.AddComponent<MapKuai>();
+		foreach (SpiritData spirit in tables.SpiritDataTable.Values)
+		{
+			if (spirit.id == def.firstPlayer || spirit.id == def.secondPlayer) PlayerPrefab(def.player_prefab + spirit.id, spirit.id);
+			else MonsterPrefab(def.monester_prefab + spirit.id, spirit.id);
+		}
+		foreach (int id in tables.ItemDataTable.Keys)
+		{
+			GameObject item = Prefab(def.item_prefab + id, "item");
+			item.AddComponent<MapKuai>();
+			item.AddComponent<powerup>();
+			Box(item, 0.4f, 1f, true);
+		}
+		GameObject bomb = Prefab(def.zhadan_prefab + "01", "Untagged");
+		GameObject fuse = Child(bomb, "zhadan");
+		fuse.tag = "zhadan";
+		fuse.AddComponent<ZhaDanTime>();
+		fuse.AddComponent<SkeletonAnimation>();
+		Box(fuse, 0.6f, 1f, true);
+		GameObject flame = Prefab(def.zhadan_prefab + "02", "wuqi");
+		flame.AddComponent<BaoZhaTime>();
+		flame.AddComponent<SkeletonAnimation>();
+		Box(flame, 0.5f, 1f, true);
+		GameObject stars = Prefab(def.XingXing_prefab, "Untagged");
+		stars.AddComponent<SkeletonAnimation>();
+		stars.AddComponent<XingXing>();
+		Prefab(def.round_prefab, "Untagged");
+
+		CombatUI hud = Add<CombatUI>(Prefab(def.CombatOrdinaryPage_prefab, "Untagged"));
+		foreach (GameObject lantern in new[] { hud.GoalSprite1, hud.GoalSprite2, hud.GoalSprite3, hud.GoalSprite4 }) lantern.AddComponent<UISprite>();
+		foreach (string path in new[] { "BeganAniPath", "gressPath", "mushSpritePath" }) Path(hud.gameObject, path);
+		GameSetOnBattle pause = Add<GameSetOnBattle>(Prefab(def.GameSetOnBattle_prefab, "Untagged"));
+		foreach (GameObject button in new[] { pause.MusicalGameObject, pause.SoundGameObject, pause.MenuGameObject }) button.AddComponent<MYScale>();
+		Path(Add<GameOverPage>(Prefab(def.GameOverPage_prefab, "Untagged")).gameObject, "movePathd");
+		Add<LoadingPageOnBattle>(Prefab(def.LoadingPage_prefab, "Untagged"));
+		Add<CombatVsPageManager>(Prefab(def.CombatVsPageManager_prefab, "Untagged"));
+
+		SkeletonAnimation.SetAnimationData("GaoXing", 1f, "gaoxingover");
+		SkeletonAnimation.SetAnimationData("ChuanYueXiaoShi", 1f, "xiaoshiover");
+		SkeletonAnimation.SetAnimationData("ChuanYueChuXian", 1f, "chuxianover");
+		SkeletonAnimation.SetAnimationData("ZhengMianZou", 1f, "zou");
+		SkeletonAnimation.SetAnimationData("ZhengMianZou2", 1f, "zhuan");
+	}
+
+	static GameObject Prefab(string path, string tag)
+	{
+		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		go.tag = tag;
+		Engine.RegisterPrefab(path, go);
+		return go;
+	}
+
+	/// <summary>A player: child 0 its Spine body, whose child 0 is the bomb point, whose child 0 is the shield (off).</summary>
+	static void PlayerPrefab(string path, int id)
+	{
+		GameObject player = Prefab(path, "Player");
+		player.AddComponent<Player>()._playerId = id;
+		Box(player, 0.5f, 0.2f, false);
+		player.AddComponent<AudioSource>();
+		player.AddComponent<audio>();
+		GameObject body = Child(player, "body");
+		body.AddComponent<SkeletonAnimation>();
+		Child(Child(body, "bombPoint"), "shield").SetActive(false);
+	}
+
+	/// <summary>A monster (or the gold coin 1013): drawn at Spine's 0.008 scale, which its walk flips.</summary>
+	static void MonsterPrefab(string path, int id)
+	{
+		GameObject monster = Prefab(path, id == 1013 ? "jinbi" : "monster");
+		monster.transform.localScale = new Vector3(0.008f, 0.008f, 0.008f);
+		if (id != 1013) monster.AddComponent<Monster>()._id = id;
+		monster.AddComponent<MapKuai>();
+		monster.AddComponent<SkeletonAnimation>();
+		monster.AddComponent<AudioSource>();
+		Box(monster, 0.5f / 0.008f, 0.5f / 0.008f, true);
+	}
+
+	static BoxCollider Box(GameObject go, float width, float depth, bool trigger)
+	{
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = new Vector3(width, width, depth);
+		box.isTrigger = trigger;
+		return box;
+	}
+
+	/// <summary>A named iTween path of placeholder nodes on the object.</summary>
+	static void Path(GameObject go, string name)
+	{
+		iTweenPath path = go.AddComponent<iTweenPath>();
+		path.pathName = name;
+		path.nodes.Add(new Vector3(0, 1, 0));
+		path.nodes.Add(Vector3.zero);
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -113,7 +228,7 @@ public static class Scenes
 		return script;
 	}
 
-	/// <summary>The screen as text: each active object that shows something, with its position.</summary>
+	/// <summary>The screen as text: each active object with its position and what it shows.</summary>
 	public static string Show()
 	{
 		StringBuilder s = new StringBuilder("[" + Engine.CurrentScene + "]\n");
@@ -126,7 +241,11 @@ public static class Scenes
 			if (label != null) what.Add("label \"" + label.text + "\"");
 			UISprite sprite = go.GetComponent<UISprite>();
 			if (sprite != null) what.Add("sprite " + sprite.spriteName);
-			if (what.Count > 0) s.Append("  " + go.name + " " + go.transform.position + " " + string.Join(", ", what) + "\n");
+			SkeletonAnimation spine = go.GetComponent<SkeletonAnimation>();
+			if (spine != null) what.Add("animation " + spine.AnimationName);
+			foreach (AudioSource audio in go.GetComponents<AudioSource>())
+				if (audio.isPlaying) what.Add("playing " + (audio.clip == null ? "music" : audio.clip.name));
+			s.Append("  " + go.name + " " + go.transform.position + (what.Count > 0 ? " " + string.Join(", ", what) : "") + "\n");
 		}
 		return s.ToString();
 	}
