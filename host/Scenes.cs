@@ -79,6 +79,7 @@ public static class Scenes
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0, 0, -10);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
 		camera.AddComponent<BMsoundManager>();
@@ -101,8 +102,13 @@ public static class Scenes
 		{
 			bool door = c.pairId != 0;
 			GameObject tile = Prefab(def.map_prefab + c.id, door ? "men" : "map");
-			tile.AddComponent<MapKuai>();
-			Box(tile, Tile, door ? 1f : 0.1f, door);
+			BoxCollider box = Box(tile, Tile, door ? 1.4f : 0.1f, door);
+			if (door)
+			{
+				tile.AddComponent<MapKuai>()._pianYi = -0.54f;
+				box.center = new Vector3(0, 0.54f, 0);
+			}
+			else tile.AddComponent<MapKuai>();
 			GameObject broken = Prefab(def.map_prefab + c.id + "_BAO", "Untagged");
 			broken.AddComponent<SkeletonAnimation>();
 			broken.AddComponent<MapKuaiZhaHui>();
