@@ -40,7 +40,7 @@ namespace UnityEngine
 			deferAwake = 0; pendingLevel = null; CurrentScene = null; Quitted = false; Gamepads = 2;
 			Time.time = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0;
 			Input.Clear();
-			PlayerPrefs.Load();
+			PlayerPrefs.Reload();
 		}
 
 		public static void Frame()

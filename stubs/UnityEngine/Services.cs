@@ -33,12 +33,17 @@ namespace UnityEngine
 		class Store { public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>(); public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>(); }
 		static Store store;
 
-		internal static void Load()
+		/// <summary>Read again from Engine.PrefsFile at the next call.</summary>
+		internal static void Reload() { store = null; }
+		static Store Data
 		{
-			store = Engine.PrefsFile != null && File.Exists(Engine.PrefsFile)
-				? JsonSerializer.Deserialize<Store>(File.ReadAllText(Engine.PrefsFile)) : new Store();
+			get
+			{
+				if (store == null)
+					store = Engine.PrefsFile != null && File.Exists(Engine.PrefsFile) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(Engine.PrefsFile)) : new Store();
+				return store;
+			}
 		}
-		static Store Data { get { if (store == null) Load(); return store; } }
 
 		public static int GetInt(string key, int defaultValue = 0) { int v; return Data.ints.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Data.strings.Remove(key); Data.ints[key] = value; Save(); }
