@@ -50,7 +50,9 @@ public static class Scenes
 		MainCamera();
 		Add<AudioControl>(GameObject.Find("Main Camera"));
 		Bindings();
-		SelectGameLevelPage levels = Add<GameScene>(new GameObject("GameScene")).selectGameLevelPage;
+		GameScene menu = Add<GameScene>(new GameObject("GameScene"));
+		Add<GameSetPage>(Child(menu.gameObject, "GameSetPage"));
+		SelectGameLevelPage levels = menu.selectGameLevelPage;
 		levels.P2Level = new GameObject[20];
 		for (int i = 0; i < 20; i++)
 		{
@@ -72,7 +74,12 @@ public static class Scenes
 	{
 		MainCamera();
 		Bindings();
-		Add<RankingPage>(new GameObject("RankingPage"));
+		RankingPage ranking = Add<RankingPage>(new GameObject("RankingPage"));
+		for (int i = 1; i <= 5; i++)
+		{
+			Path(ranking.gameObject, "awardPath" + i);
+			Path(ranking.gameObject, "awardPath2P" + i);
+		}
 	}
 
 	static GameObject MainCamera()
@@ -144,7 +151,8 @@ public static class Scenes
 
 		CombatUI hud = Add<CombatUI>(Prefab(def.CombatOrdinaryPage_prefab, "Untagged"));
 		foreach (GameObject lantern in new[] { hud.GoalSprite1, hud.GoalSprite2, hud.GoalSprite3, hud.GoalSprite4 }) lantern.AddComponent<UISprite>();
-		foreach (string path in new[] { "BeganAniPath", "gressPath", "mushSpritePath" }) Path(hud.gameObject, path);
+		foreach (string path in new[] { "BeganAniPath", "gressPath", "mushSpritePath", "effectPath" }) Path(hud.gameObject, path);
+		Add<RedayBeganPage>(Child(hud.gameObject, "RedayBeganPage"));
 		GameSetOnBattle pause = Add<GameSetOnBattle>(Prefab(def.GameSetOnBattle_prefab, "Untagged"));
 		foreach (GameObject button in new[] { pause.MusicalGameObject, pause.SoundGameObject, pause.MenuGameObject }) button.AddComponent<MYScale>();
 		Path(Add<GameOverPage>(Prefab(def.GameOverPage_prefab, "Untagged")).gameObject, "movePathd");
@@ -205,7 +213,7 @@ public static class Scenes
 		iTweenPath path = go.AddComponent<iTweenPath>();
 		path.pathName = name;
 		path.nodes.Add(new Vector3(0, 1, 0));
-		path.nodes.Add(Vector3.zero);
+		path.nodes.Add(new Vector3(1, 1, 0));
 	}
 
 	static GameObject Child(GameObject parent, string name)
