@@ -38,7 +38,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); invokes.Clear(); clicks.Clear(); destroys.Clear(); prefabs.Clear(); toAwaken.Clear(); touching.Clear();
 			deferAwake = 0; pendingLevel = null; CurrentScene = null; Quitted = false; Gamepads = 2;
-			Time.time = 0; Time.timeScale = 1; Time.realtimeSinceStartup = 0;
+			Time.time = 0; Time.timeScale = 1;
 			Input.Clear();
 			PlayerPrefs.Reload();
 		}
@@ -47,7 +47,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += FrameTime;
 			Input.NextFrame();
 			foreach (MonoBehaviour mb in Live())
 				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }

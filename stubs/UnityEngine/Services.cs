@@ -63,7 +63,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isEditor { get { return false; } }
-		public static string loadedLevelName { get { return Engine.CurrentScene; } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void Quit() { Debug.Log("[quit]"); Engine.Quitted = true; }
 	}

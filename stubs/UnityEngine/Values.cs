@@ -21,13 +21,10 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -55,7 +52,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color black { get { return new Color(0, 0, 0); } }
-		public static Color white { get { return new Color(1, 1, 1); } }
 	}
 
 	public struct Rect
@@ -64,7 +60,7 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
-	public enum KeyCode { None, A, D, K, S, W, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Space }
+	public enum KeyCode { A, D, K, S, W, Return }
 
 	public static class Mathf
 	{
@@ -90,7 +86,6 @@ namespace UnityEngine
 		public static bool Quiet;
 		public static void Log(object message) { if (!Quiet) Console.WriteLine(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Log(message); }
 	}
 
 	public static class Screen
@@ -105,6 +100,5 @@ namespace UnityEngine
 		public static float deltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup;
 	}
 }
