@@ -181,7 +181,7 @@ public static class Scenes
 		player.AddComponent<Player>()._playerId = id;
 		Box(player, 0.5f, 0.2f, false);
 		player.AddComponent<AudioSource>();
-		player.AddComponent<audio>();
+		player.AddComponent<audio>()._musicName = "";
 		GameObject body = Child(player, "body");
 		body.AddComponent<SkeletonAnimation>();
 		Child(Child(body, "bombPoint"), "shield").SetActive(false);

@@ -2,11 +2,11 @@ using UMGameAnalyticsLibForAndroid;
 
 public class BXUmGameSdk
 {
-	public enum PaySource { AppStore = 1, Alipay = 2, OnlineBank = 3, Tenpay = 4, ChinaMobile = 5, ChinaUnicom = 6, ChinaTelecom = 7, Paypal = 8 }
+	public enum PaySource { }
 
-	public enum Gender { Unknown = 0, Male = 1, Female = 2 }
+	public enum Gender { }
 
-	public enum BonusSource { PlayerGift = 1 }
+	public enum BonusSource { }
 
 	private static BXUmGameSdk _instance;
 
@@ -21,102 +21,101 @@ public class BXUmGameSdk
 
 	public void Init (string channelId)
 	{
-		UMGameAgent.CallStatic ("setChannel", channelId);
-		UMGameAgent.CallStatic ("init");
+		UMGameAgent.CallStatic ("Init", channelId);
 	}
 
 	public void Pay (double cash, PaySource source, double coin)
 	{
-		UMGameAgent.CallStatic ("pay", cash, coin, (int)source);
+		UMGameAgent.CallStatic ("Pay", cash, source, coin);
 	}
 
 	public void Pay (double cash, PaySource source, string item, int amount, double price)
 	{
-		UMGameAgent.CallStatic ("pay", cash, item, amount, price, (int)source);
+		UMGameAgent.CallStatic ("Pay", cash, source, item, amount, price);
 	}
 
 	public void Buy (string item, int amount, double price)
 	{
-		UMGameAgent.CallStatic ("buy", item, amount, price);
+		UMGameAgent.CallStatic ("Buy", item, amount, price);
 	}
 
 	public void Use (string item, int amount, double price)
 	{
-		UMGameAgent.CallStatic ("use", item, amount, price);
+		UMGameAgent.CallStatic ("Use", item, amount, price);
 	}
 
 	public void StartLevel (string level)
 	{
-		UMGameAgent.CallStatic ("startLevel", level);
+		UMGameAgent.CallStatic ("StartLevel", level);
 	}
 
 	public void FinishLevel (string level)
 	{
-		UMGameAgent.CallStatic ("finishLevel", level);
+		UMGameAgent.CallStatic ("FinishLevel", level);
 	}
 
 	public void FailLevel (string level)
 	{
-		UMGameAgent.CallStatic ("failLevel", level);
+		UMGameAgent.CallStatic ("FailLevel", level);
 	}
 
 	public void SetUserLevel (string level)
 	{
-		UMGameAgent.CallStatic ("setPlayerLevel", level);
+		UMGameAgent.CallStatic ("SetUserLevel", level);
 	}
 
 	public void SetUserInfo (string userId, Gender gender, int age, string platform)
 	{
-		UMGameAgent.CallStatic ("setPlayerInfo", userId, age, (int)gender, platform);
+		UMGameAgent.CallStatic ("SetUserInfo", userId, gender, age, platform);
 	}
 
 	public void Bonus (double coin, BonusSource source)
 	{
-		UMGameAgent.CallStatic ("bonus", coin, (int)source);
+		UMGameAgent.CallStatic ("Bonus", coin, source);
 	}
 
 	public void Bonus (string item, int amount, double price, BonusSource source)
 	{
-		UMGameAgent.CallStatic ("bonus", item, amount, price, (int)source);
+		UMGameAgent.CallStatic ("Bonus", item, amount, price, source);
 	}
 
 	public void Event (string eventId)
 	{
-		UMGameAgent.CallStatic ("onEvent", eventId);
+		UMGameAgent.CallStatic ("Event", eventId);
 	}
 
 	public void Event (string eventId, string label)
 	{
-		UMGameAgent.CallStatic ("onEvent", eventId, label);
+		UMGameAgent.CallStatic ("Event", eventId, label);
 	}
 
 	public void EventBegin (string eventId)
 	{
-		UMGameAgent.CallStatic ("onEventBegin", eventId);
+		UMGameAgent.CallStatic ("EventBegin", eventId);
 	}
 
 	public void EventEnd (string eventId)
 	{
-		UMGameAgent.CallStatic ("onEventEnd", eventId);
+		UMGameAgent.CallStatic ("EventEnd", eventId);
 	}
 
 	public void PageBegin (string pageName)
 	{
-		UMGameAgent.CallStatic ("onPageStart", pageName);
+		UMGameAgent.CallStatic ("PageBegin", pageName);
 	}
 
 	public void PageEnd (string pageName)
 	{
-		UMGameAgent.CallStatic ("onPageEnd", pageName);
+		UMGameAgent.CallStatic ("PageEnd", pageName);
 	}
 
 	public void UpdateOnlineConfig ()
 	{
-		UMGameAgent.CallStatic ("updateOnlineConfig");
+		UMGameAgent.CallStatic ("UpdateOnlineConfig");
 	}
 
 	public void GetConfigParamForKey (string key)
 	{
-		UMGameAgent.CallStatic ("getConfigParams", key);
+		UMGameAgent.CallStatic ("GetConfigParamForKey", key);
 	}
 }
