@@ -37,7 +37,7 @@ public class PlayerInfo
 			return this._playerHP;
 		}
 		set {
-			if (this._playerHP > this._playerHPMax) {
+			if (value > this._playerHPMax) {
 				return;
 			}
 			if( this._playerHP != 0 && value == 0 )
@@ -135,7 +135,7 @@ public class PlayerInfo
 			return this._zhaDanNum;
 		}
 		set {
-			if (this._zhaDanNum > this._zhaDanNumMax) {
+			if (value > this._zhaDanNumMax) {
 				return;
 			}
 			this._zhaDanNum = value;
@@ -159,7 +159,7 @@ public class PlayerInfo
 			return this._firepower;
 		}
 		set {
-			if (this._firepower > this._firepowerMax) {
+			if (value > this._firepowerMax) {
 				return;
 			}
 			this._firepower = value;
