@@ -47,8 +47,7 @@ public static class Scenes
 
 	static void Menu()
 	{
-		MainCamera();
-		Add<AudioControl>(GameObject.Find("Main Camera"));
+		Add<AudioControl>(MainCamera());
 		Bindings();
 		GameScene menu = Add<GameScene>(new GameObject("GameScene"));
 		Add<GameSetPage>(Child(menu.gameObject, "GameSetPage"));
@@ -110,12 +109,12 @@ public static class Scenes
 			bool door = c.pairId != 0;
 			GameObject tile = Prefab(def.map_prefab + c.id, door ? "men" : "map");
 			BoxCollider box = Box(tile, Tile, door ? 1.4f : 0.1f, door);
+			MapKuai kuai = tile.AddComponent<MapKuai>();
 			if (door)
 			{
-				tile.AddComponent<MapKuai>()._pianYi = -0.54f;
+				kuai._pianYi = -0.54f;
 				box.center = new Vector3(0, 0.54f, 0);
 			}
-			else tile.AddComponent<MapKuai>();
 			GameObject broken = Prefab(def.map_prefab + c.id + "_BAO", "Untagged");
 			broken.AddComponent<SkeletonAnimation>();
 			broken.AddComponent<MapKuaiZhaHui>();
@@ -251,6 +250,7 @@ public static class Scenes
 			if (!go.activeInHierarchy) continue;
 			List<string> what = new List<string>();
 			if (go.tag != "Untagged") what.Add("tag " + go.tag);
+			if (go.transform.localScale != new Vector3(1, 1, 1)) what.Add("scale " + go.transform.localScale);
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null) what.Add("label \"" + label.text + "\"");
 			UISprite sprite = go.GetComponent<UISprite>();
@@ -258,7 +258,7 @@ public static class Scenes
 			SkeletonAnimation spine = go.GetComponent<SkeletonAnimation>();
 			if (spine != null) what.Add("animation " + spine.AnimationName);
 			foreach (AudioSource audio in go.GetComponents<AudioSource>())
-				if (audio.isPlaying) what.Add("playing " + (audio.clip == null ? "music" : audio.clip.name));
+				if (audio.isPlaying) what.Add("playing" + (audio.clip == null ? "" : " " + audio.clip.name));
 			s.Append("  " + go.name + " " + go.transform.position + (what.Count > 0 ? " " + string.Join(", ", what) : "") + "\n");
 		}
 		return s.ToString();

@@ -122,7 +122,7 @@ public class BattleTests : BattleTest
 		Wait(4);
 		Assert.Equal("GaoXing", Animation(P()));
 		Wait(6.5f);
-		Assert.NotEmpty(Engine.Objects.Where(o => o.CompareTag("jinbi")));
+		Assert.Contains(Engine.Objects, o => o.CompareTag("jinbi"));
 		Assert.InRange(int.Parse(Label("timeLabel")), 16, 20);
 		Wait(23);
 		Assert.Contains(UMGameAnalyticsLibForAndroid.UMGameAgent.calls, c => c.name == "FinishLevel" && (string)c.args[0] == "1");
