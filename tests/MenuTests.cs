@@ -18,6 +18,18 @@ public class MenuTests : GameTest
 		Wait(1);
 	}
 
+	/// <summary>From the main menu: Settings, then Enter on Music and on Sound.</summary>
+	SetPage ToggleMusicAndSound()
+	{
+		Start("bomberman");
+		Press(20);
+		Enter(66);
+		Enter(66);
+		Press(20);
+		Enter(66);
+		return Menu().setPage;
+	}
+
 	/// <summary>The menu scene opened on level select with the saved maximum level.</summary>
 	SelectGameLevelPage Levels(int max)
 	{
@@ -94,13 +106,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void SettingsSwitchMusicAndSoundOffAndKeepThemAfterARestart()
 	{
-		Start("bomberman");
-		Press(20);
-		Enter(66);
-		Enter(66);
-		Press(20);
-		Enter(66);
-		SetPage set = Menu().setPage;
+		SetPage set = ToggleMusicAndSound();
 		Assert.Equal("MusicalOff", set.MusicalTitleSprite.spriteName);
 		Assert.Equal("SoundOff", set.SoundTitleSprite.spriteName);
 		Assert.False(Music().isPlaying || BMsoundManager.GetInstance().isEffectOn);
@@ -124,13 +130,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("Musical", 0);
 		PlayerPrefs.SetInt("Sound", 0);
-		Start("bomberman");
-		Press(20);
-		Enter(66);
-		Enter(66);
-		Press(20);
-		Enter(66);
-		SetPage set = Menu().setPage;
+		SetPage set = ToggleMusicAndSound();
 		Assert.Equal("MusicalOn", set.MusicalTitleSprite.spriteName);
 		Assert.Equal("SoundOn", set.SoundTitleSprite.spriteName);
 		Assert.True(Music().isPlaying && BMsoundManager.GetInstance().isEffectOn);
