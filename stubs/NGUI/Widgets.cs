@@ -18,14 +18,8 @@ public class UIScrollBar : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-	public UIScrollBar horizontalScrollBar;
-	public UIScrollBar verticalScrollBar;
-	public Vector2 dragAmount;
-
-	public void UpdatePosition()
-	{
-		dragAmount = new Vector2(horizontalScrollBar != null ? horizontalScrollBar.value : 0f, verticalScrollBar != null ? verticalScrollBar.value : 0f);
-	}
+	/// <summary>Moves the view's content to its scroll bar; the content is blank art, so there is nothing to move.</summary>
+	public void UpdatePosition() { }
 }
 
 public class UIGrid : MonoBehaviour
@@ -43,7 +37,7 @@ public class BetterList<T>
 	public T[] buffer = new T[0];
 	public int size;
 
-	public T this[int i] { get { return buffer[i]; } set { buffer[i] = value; } }
+	public T this[int i] { get { return buffer[i]; } }
 
 	public void Add(T item)
 	{
