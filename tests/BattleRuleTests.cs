@@ -179,11 +179,15 @@ public class BattleRuleTests : BattleTest
 	}
 
 	[Fact]
-	public void ACopyingMonsterAddsItsCopies()
+	public void CopyingMonstersAddTheirCopiesAndEveryCopyWalks()
 	{
-		Battle(3);
-		Wait(20);
-		Assert.Equal(2, Sm._MosterList.Count(g => g.GetComponent<Monster>().SpareMonster));
+		Battle(4);
+		Wait(16);
+		GameObject[] copies = Sm._MosterList.Where(g => g.GetComponent<Monster>().SpareMonster).ToArray();
+		Assert.Equal(7, copies.Length);
+		Vector3[] start = copies.Select(g => g.transform.position).ToArray();
+		Wait(6);
+		for (int i = 0; i < copies.Length; i++) Assert.NotEqual(start[i], copies[i].transform.position);
 	}
 
 	[Fact]

@@ -181,6 +181,11 @@ public class Monster : MonoBehaviour
 						return;
 					}
 				}
+				else
+				{
+					this.mk = null;
+					return;
+				}
 			}
 		}
 		isMoveAI();
