@@ -17,6 +17,7 @@ public static class Program
 			else { Console.Error.WriteLine("usage: Host [--scene NAME] [--prefs FILE] [--gamepads N]"); return 2; }
 		}
 		Scenes.Start(first);
+		Engine.Frame();
 		string line;
 		while (!Engine.Quitted && (line = Console.ReadLine()) != null)
 		{

@@ -22,6 +22,8 @@ public static class Scenes
 		{ "bomberman", Menu },
 		{ Battle, BattleScene },
 		{ "allPass", AllPass },
+		{ "innings", () => { GlobalData.pageIndex = PageIndexEnum.SELECTGAMEINNINGSPAGE; Menu(); } },
+		{ "versus", Versus },
 	};
 
 	/// <summary>Sets the engine up and loads the first scene.</summary>
@@ -79,6 +81,14 @@ public static class Scenes
 			Path(ranking.gameObject, "awardPath" + i);
 			Path(ranking.gameObject, "awardPath2P" + i);
 		}
+	}
+
+	/// <summary>The two-player versus HUD, made by its manager, with its clock.</summary>
+	static void Versus()
+	{
+		MainCamera();
+		Bindings();
+		CombatVsPageManager.GetInstance();
 	}
 
 	static GameObject MainCamera()
@@ -146,6 +156,7 @@ public static class Scenes
 		GameObject stars = Prefab(def.XingXing_prefab, "Untagged");
 		stars.AddComponent<SkeletonAnimation>();
 		stars.AddComponent<XingXing>();
+		stars.AddComponent<AudioSource>();
 		Prefab(def.round_prefab, "Untagged");
 
 		CombatUI hud = Add<CombatUI>(Prefab(def.CombatOrdinaryPage_prefab, "Untagged"));
@@ -255,6 +266,8 @@ public static class Scenes
 			if (label != null) what.Add("label \"" + label.text + "\"");
 			UISprite sprite = go.GetComponent<UISprite>();
 			if (sprite != null) what.Add("sprite " + sprite.spriteName);
+			UIScrollBar bar = go.GetComponent<UIScrollBar>();
+			if (bar != null) what.Add("value " + bar.value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			SkeletonAnimation spine = go.GetComponent<SkeletonAnimation>();
 			if (spine != null) what.Add("animation " + spine.AnimationName);
 			foreach (AudioSource audio in go.GetComponents<AudioSource>())

@@ -194,6 +194,7 @@ public class BattleRuleTests : BattleTest
 	public void ABossEntersShowsItsHpOnTheHudAndItsDeathWins()
 	{
 		Battle(5);
+		Sm.SetSoundMonster(true);
 		Monster boss = Monster(1014);
 		Assert.Equal("ChuXian", boss.GetComponent<SkeletonAnimation>().AnimationName);
 		Assert.Equal("3", Label("BossNumLabel"));
@@ -205,6 +206,7 @@ public class BattleRuleTests : BattleTest
 		}
 		Wait(2);
 		Assert.Equal(SceneStateEnum.SCENESTATE_SUCC_BOOS_GAOXIN, Sm.GameSceneState);
+		Assert.False(boss);
 	}
 
 	[Fact]

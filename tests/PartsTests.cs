@@ -38,26 +38,27 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void InningsCountStaysInOneToFiveAndEnterOpensTheMapPage()
+	public void InningsCountStaysInOneToFiveAndBackOpensTheMainMenu()
 	{
-		Start("bomberman");
+		Start("innings");
 		SelectGameInningsPage innings = Menu().selectGameInningsPage;
-		innings.setPageShow();
+		Assert.Equal("1", innings.levelNumLabel.text);
 		for (int i = 0; i < 6; i++) Press(19);
 		Assert.Equal("5", innings.levelNumLabel.text);
 		for (int i = 0; i < 6; i++) Press(20);
 		Assert.Equal("1", innings.levelNumLabel.text);
-		Press(66);
-		Assert.True(Menu().selectGameMapPage.gameObject.activeSelf);
+		Press(4);
+		Assert.True(Menu().modeSelectPage.gameObject.activeSelf);
 		Assert.False(innings.gameObject.activeSelf);
 	}
 
 	[Fact]
-	public void MapPageScrollsThroughFivePositionsWithItsArrows()
+	public void InningsEnterOpensTheMapPageThatScrollsThroughFivePositionsWithItsArrows()
 	{
-		Start("bomberman");
+		Start("innings");
 		SelectGameMapPage map = Menu().selectGameMapPage;
-		Menu().openSelectGameMapPage();
+		Press(66);
+		Assert.True(map.gameObject.activeSelf);
 		Engine.PressKey("w");
 		Engine.Frame();
 		Assert.Equal("arrRightRed", map.RightArrSprite.spriteName);
@@ -100,9 +101,8 @@ public class PartsTests : GameTest
 	[Fact]
 	public void VersusClockRunsDownFromFiveMinutes()
 	{
-		Start(Scenes.Battle);
+		Start("versus");
 		CombatVsPageManager versus = CombatVsPageManager.GetInstance();
-		Engine.Frame();
 		Assert.Equal("5:00", versus.countDownTimer.timeLabel.text);
 		Wait(61.5f);
 		Assert.Equal("3:59", versus.countDownTimer.timeLabel.text);

@@ -40,7 +40,10 @@ namespace UnityEngine
 			get
 			{
 				if (store == null)
-					store = Engine.PrefsFile != null && File.Exists(Engine.PrefsFile) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(Engine.PrefsFile)) : new Store();
+				{
+					string text = Engine.PrefsFile != null && File.Exists(Engine.PrefsFile) ? File.ReadAllText(Engine.PrefsFile) : "";
+					store = text.Trim().Length > 0 ? JsonSerializer.Deserialize<Store>(text) : new Store();
+				}
 				return store;
 			}
 		}

@@ -34,6 +34,9 @@ public class GameScene : MonoBehaviour
 				case PageIndexEnum.SELECTGAMELEVELPAGE:
 						openSelectGameLevelPage ();
 						break;
+				case PageIndexEnum.SELECTGAMEINNINGSPAGE:
+						openPage (selectGameInningsPage);
+						break;
 				default:
 						openModeSelectPage ();
 						break;
