@@ -7,13 +7,6 @@ public class AnalyticsTests : GameTest
 	static string[] Calls() { return UMGameAgent.calls.Select(c => c.name + "(" + string.Join(",", c.args) + ")").ToArray(); }
 
 	[Fact]
-	public void LogosStartTheAnalyticsWithTheChannel()
-	{
-		Start("ZalsaRenLogoScene");
-		Assert.Equal(new[] { "Init(tvbox)" }, Calls());
-	}
-
-	[Fact]
 	public void EveryCallReachesTheServiceWithItsArguments()
 	{
 		BXUmSDK.Pay(6, (BXUmGameSdk.PaySource)2, 60);

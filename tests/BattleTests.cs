@@ -2,11 +2,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Battles started as level select starts them, with a fixed random seed, and a player who can be put on a tile.</summary>
+/// <summary>Battles started as level select starts them, and a player who can be put on a tile.</summary>
 public abstract class BattleTest : GameTest
 {
-	protected BattleTest() { Random.Source = new System.Random(7); }
-
 	protected static SceneManager Sm { get { return SceneManager.GetInstance(); } }
 
 	/// <summary>Level select sets the players and the level, the battle scene loads, its HUD intro plays out.</summary>
@@ -72,7 +70,9 @@ public class BattleTests : BattleTest
 		Assert.Equal(-4.32f, p.position.x, 2);
 		Assert.Equal(new[] { "3", "1", "1", "1", "0" }, new[] { "P1LifeLabel", "P1ZhaDanLabel", "P1FirepowerLabel", "P1SpeedLabel", "P1ScoreLabel" }.Select(Label));
 		Wait(2);
-		Hold(22, 3);
+		Send("ReceiveAnyAxis", 1);
+		Wait(3);
+		Send("ReceiveAnyAxis", 0);
 		Assert.InRange(p.position.x, -2.3f, -2f);
 		Press(96);
 		Hold(21, 0.5f);
@@ -123,8 +123,11 @@ public class BattleTests : BattleTest
 		Assert.Equal("GaoXing", Animation(P()));
 		Wait(6.5f);
 		Assert.Contains(Engine.Objects, o => o.CompareTag("jinbi"));
-		Assert.InRange(int.Parse(Label("timeLabel")), 16, 20);
-		Wait(23);
+		int left = int.Parse(Label("timeLabel"));
+		Assert.InRange(left, 16, 20);
+		Wait(3);
+		Assert.Equal(left - 3, int.Parse(Label("timeLabel")));
+		Wait(20);
 		Assert.Contains(UMGameAnalyticsLibForAndroid.UMGameAgent.calls, c => c.name == "FinishLevel" && (string)c.args[0] == "1");
 		Wait(3);
 		Assert.Equal("bomberman", Engine.CurrentScene);

@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Runs the game from a scene as the start program does, each test on fresh statics and a fresh PlayerPrefs file.</summary>
+/// <summary>Runs the game from a scene as the start program does, each test on fresh statics, a fresh PlayerPrefs file and a fixed random seed.</summary>
 public abstract class GameTest : IDisposable
 {
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "bomb-prefs-" + Guid.NewGuid() + ".json");
@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Debug.Quiet = true;
+		UnityEngine.Random.Source = new System.Random(7);
 		UMGameAnalyticsLibForAndroid.UMGameAgent.calls.Clear();
 		Restart();
 	}

@@ -5,18 +5,6 @@ using Xunit;
 public class GamepadTests : GameTest
 {
 	[Fact]
-	public void EnterFromTheBoxIsSeenInTheFrameOfItsKeyUpOnly()
-	{
-		Start("ZalsaRenLogoScene");
-		GameObject binding = Find(Scenes.Binding);
-		binding.SendMessage("ReceiveAnyDownKey", "66;0;0");
-		binding.SendMessage("ReceiveAnyUpKey", "66;0;0");
-		Assert.True(GlobalData.GetInstance().isHandSetENTER());
-		Engine.Frame();
-		Assert.False(GlobalData.GetInstance().isHandSetENTER());
-	}
-
-	[Fact]
 	public void UnknownKeyCodeOrPlayerChangesNothing()
 	{
 		Start("ZalsaRenLogoScene");
@@ -63,13 +51,16 @@ public class GamepadTests : GameTest
 	}
 
 	[Fact]
-	public void HeldButtonLastsUntilItsKeyUpWhoseUpLastsOneFrame()
+	public void HeldButtonLastsUntilItsKeyUpWhichIsSeenInItsOwnFrameOnly()
 	{
 		Start("ZalsaRenLogoScene");
 		Send("ReceiveAnyDownKey", 96, 1);
 		Wait(0.5f);
 		Assert.True(BXJoystick.GetButton(BXjoystickKey.BX_KEY.A, 1));
-		Send("ReceiveAnyUpKey", 96, 1);
-		Assert.False(BXJoystick.GetButton(BXjoystickKey.BX_KEY.A, 1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, 1));
+		GameObject binding = Find(Scenes.Binding);
+		binding.SendMessage("ReceiveAnyUpKey", "96;1;0");
+		Assert.True(GlobalData.GetInstance().isHandSetENTER());
+		Engine.Frame();
+		Assert.False(BXJoystick.GetButton(BXjoystickKey.BX_KEY.A, 1) || GlobalData.GetInstance().isHandSetENTER());
 	}
 }

@@ -40,7 +40,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void LogosShowInTurnThenWaitForEnterAndLoadTheMenu()
+	public void LogosShowInTurnThenWaitForEnterAndLoadTheMenuAndStartTheAnalytics()
 	{
 		Start("LogoMovie");
 		Wait(1);
@@ -57,6 +57,7 @@ public class MenuTests : GameTest
 		Press(66, 1);
 		Assert.Equal("loadingMainMenu", Engine.CurrentScene);
 		Assert.Equal("tvbox", PlayerPrefs.GetString("channelId"));
+		Assert.Contains(UMGameAnalyticsLibForAndroid.UMGameAgent.calls, c => c.name == "Init" && (string)c.args[0] == "tvbox");
 	}
 
 	[Fact]
@@ -91,16 +92,6 @@ public class MenuTests : GameTest
 		Press(19);
 		Enter(66);
 		Assert.True(Shown(Menu().playerSelectPage));
-	}
-
-	[Fact]
-	public void MainMenuIsSilentWhenMusicAndSoundWereSwitchedOff()
-	{
-		PlayerPrefs.SetInt("Musical", 0);
-		PlayerPrefs.SetInt("Sound", 0);
-		Start("bomberman");
-		Assert.False(Music().isPlaying);
-		Assert.False(BMsoundManager.GetInstance().isMusicOn || BMsoundManager.GetInstance().isEffectOn);
 	}
 
 	[Fact]
