@@ -37,7 +37,6 @@ public class BetterList<T>
 	public T[] buffer = new T[0];
 	public int size;
 
-	public T this[int i] { get { return buffer[i]; } }
 
 	public void Add(T item)
 	{

@@ -111,7 +111,6 @@ namespace UnityEngine
 		}
 
 		public static void PressKey(string key) { Input.Press(key); }
-		public static void PressKey(KeyCode key) { Input.Press(key.ToString()); }
 
 		public static void Click(string name)
 		{

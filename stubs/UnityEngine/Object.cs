@@ -120,8 +120,6 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return owner.CompareTag(t); }
 		[Obsolete] public bool active { get { return owner.activeInHierarchy; } set { owner.SetActive(value); } }
 		public T GetComponent<T>() where T : class { return owner == null ? null : owner.GetComponent<T>(); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -137,7 +135,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending(this, methodName, Time.time + time)); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.target == this && p.method == methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -20,10 +20,8 @@ namespace UnityEngine
 			queued.Clear();
 		}
 
-		public static bool GetKey(string name) { return down.Contains(name.ToLowerInvariant()); }
-		public static bool GetKey(KeyCode key) { return GetKey(key.ToString()); }
-		public static bool GetKeyDown(string name) { return GetKey(name); }
-		public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
+		internal static bool GetKey(string name) { return down.Contains(name.ToLowerInvariant()); }
+		public static bool GetKeyDown(KeyCode key) { return GetKey(key.ToString()); }
 		public static bool GetKeyUp(string name) { return up.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyUp(KeyCode key) { return GetKeyUp(key.ToString()); }
 	}
@@ -96,7 +94,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
@@ -152,7 +149,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text) { return Engine.clicks.Contains(text); }
 	}
 
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+	public enum FullScreenMovieControlMode { Hidden }
 
 	public static class Handheld
 	{

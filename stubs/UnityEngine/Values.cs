@@ -29,10 +29,7 @@ namespace UnityEngine
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
@@ -65,11 +62,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int f) { return Math.Abs(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
 	}
@@ -78,7 +72,6 @@ namespace UnityEngine
 	{
 		public static System.Random Source = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : Source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)Source.NextDouble() * (max - min); }
 	}
 
 	public static class Debug
