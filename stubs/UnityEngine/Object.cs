@@ -57,7 +57,6 @@ namespace UnityEngine
 		{
 			get { return self && !destroyed && !prefab && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -116,8 +115,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner == null ? null : owner.transform; } }
 		public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner == null) base.name = value; else owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.CompareTag(t); }
 		[Obsolete] public bool active { get { return owner.activeInHierarchy; } set { owner.SetActive(value); } }
 		public T GetComponent<T>() where T : class { return owner == null ? null : owner.GetComponent<T>(); }
 	}
