@@ -164,6 +164,22 @@ public class BattleRuleTests : BattleTest
 	}
 
 	[Fact]
+	public void AMonsterOnTheBottomRowOrRightColumnStillWalks()
+	{
+		Battle(1);
+		foreach (int[] cell in new[] { new[] { 10, 1 }, new[] { 5, 14 } })
+		{
+			Sm.DestroyGameObjectZheDangList(cell[0], cell[1]);
+			GameObject m = (GameObject)Object.Instantiate(Resources.Load(gameDef.GetInstance().monester_prefab + "1003"));
+			m.transform.position = Tile(cell[0], cell[1]) - new Vector3(0, 0.18f, 0);
+			m.GetComponent<MapKuai>().MapSrcLevel = new mapSrcLevel { id = 1003, index = cell[0] * 15 + cell[1] };
+			Vector3 start = m.transform.position;
+			Wait(3);
+			Assert.NotEqual(start, m.transform.position);
+		}
+	}
+
+	[Fact]
 	public void AShelledMonsterIsUnhurtUntilItComesOut()
 	{
 		Battle(2);

@@ -75,9 +75,10 @@ public class PartsTests : GameTest
 	}
 
 	[Fact]
-	public void GameSetPageShowsOnlyTheChosenButtonTogglesAndLeaves()
+	public void GameSetPageShowsOnlyTheChosenButtonTogglesAndItsMenuOpensTheMainMenu()
 	{
 		Start("bomberman");
+		Menu().openSetPage();
 		GameSetPage set = Find("GameSetPage").GetComponent<GameSetPage>();
 		Assert.True(set.MusicalButton.activeSelf && !set.SoundButton.activeSelf && !set.MenuButton.activeSelf);
 		bool music = BMsoundManager.GetInstance().isMusicOn;
@@ -95,7 +96,8 @@ public class PartsTests : GameTest
 		Assert.True(set.SoundButton.activeSelf);
 		Key("s");
 		Engine.Click("MenuButton");
-		Assert.True(Engine.Quitted);
+		Assert.False(Engine.Quitted);
+		Assert.True(Menu().modeSelectPage.gameObject.activeSelf);
 	}
 
 	[Fact]

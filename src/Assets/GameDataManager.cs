@@ -5,7 +5,7 @@ public class GameDataManager : MonoBehaviour {
 	private static GameDataManager instance;
 	public static GameDataManager GetInstance () {
 		if (instance == null) {
-			instance = new GameDataManager();
+			instance = new GameObject("GameDataManager").AddComponent<GameDataManager>();
 		}
 		return instance;
 	}

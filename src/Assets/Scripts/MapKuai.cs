@@ -102,10 +102,11 @@ public class MapKuai : MonoBehaviour
                 }
             }
 
-            SceneManager.GetInstance()._itemList.Add(_index, obj);
+            SceneManager.GetInstance()._itemList[_index] = obj;
 
             obj.GetComponent<MapKuai>().MapSrcLevel = new mapSrcLevel();
             obj.GetComponent<MapKuai>().MapSrcLevel.index = _index;
+            obj.GetComponent<MapKuai>()._index = _index;
             obj.GetComponent<MapKuai>()._id = _itemid;
         }
     }

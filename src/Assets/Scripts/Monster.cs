@@ -250,15 +250,18 @@ public class Monster : MonoBehaviour
 			}
 		}
 		
-		GameObject goZ2 = SceneManager.GetInstance().GameObjectZheDangList[_monsterY+1,_monsterX];
-		if(goZ2 == null || (goZ2!= null && TableManager.GetInstance().ConstructionDataTable[goZ2.transform.GetComponent<MapKuai> ()._id].toCross == 1))
+		if(_monsterY + 1 < SceneManager.GetInstance()._kuaiH)
 		{
-			GameObject goDown = SceneManager.GetInstance().GameObjectList[_monsterY+1,_monsterX];
-			MapKuai mkDown = SceneManager.GetInstance().GetMapKuai(goDown);
-			if(mkDown != null && SceneManager.GetInstance().GetZhanDanByIndex(mkDown.MapSrcLevel.index) == false
-			   && TableManager.GetInstance().ConstructionDataTable[mkDown.MapSrcLevel.id].toCross == 1)
+			GameObject goZ2 = SceneManager.GetInstance().GameObjectZheDangList[_monsterY+1,_monsterX];
+			if(goZ2 == null || (goZ2!= null && TableManager.GetInstance().ConstructionDataTable[goZ2.transform.GetComponent<MapKuai> ()._id].toCross == 1))
 			{
-				_path.Add(2);
+				GameObject goDown = SceneManager.GetInstance().GameObjectList[_monsterY+1,_monsterX];
+				MapKuai mkDown = SceneManager.GetInstance().GetMapKuai(goDown);
+				if(mkDown != null && SceneManager.GetInstance().GetZhanDanByIndex(mkDown.MapSrcLevel.index) == false
+				   && TableManager.GetInstance().ConstructionDataTable[mkDown.MapSrcLevel.id].toCross == 1)
+				{
+					_path.Add(2);
+				}
 			}
 		}
 
@@ -277,15 +280,18 @@ public class Monster : MonoBehaviour
 			}
 		}
 
-		GameObject goZ2_2 = SceneManager.GetInstance().GameObjectZheDangList[_monsterY,_monsterX+1];
-		if(goZ2_2 == null || (goZ2_2!= null && TableManager.GetInstance().ConstructionDataTable[goZ2_2.transform.GetComponent<MapKuai> ()._id].toCross == 1))
+		if(_monsterX + 1 < SceneManager.GetInstance()._kuaiW)
 		{
-			GameObject goRight = SceneManager.GetInstance().GetGameObjectList(_monsterY,_monsterX+1);
-			MapKuai mkRight = SceneManager.GetInstance().GetMapKuai(goRight);
-			if(mkRight != null && SceneManager.GetInstance().GetZhanDanByIndex(mkRight.MapSrcLevel.index) == false
-			   && TableManager.GetInstance().ConstructionDataTable[mkRight.MapSrcLevel.id].toCross == 1)
+			GameObject goZ2_2 = SceneManager.GetInstance().GameObjectZheDangList[_monsterY,_monsterX+1];
+			if(goZ2_2 == null || (goZ2_2!= null && TableManager.GetInstance().ConstructionDataTable[goZ2_2.transform.GetComponent<MapKuai> ()._id].toCross == 1))
 			{
-				_path.Add(4);
+				GameObject goRight = SceneManager.GetInstance().GetGameObjectList(_monsterY,_monsterX+1);
+				MapKuai mkRight = SceneManager.GetInstance().GetMapKuai(goRight);
+				if(mkRight != null && SceneManager.GetInstance().GetZhanDanByIndex(mkRight.MapSrcLevel.index) == false
+				   && TableManager.GetInstance().ConstructionDataTable[mkRight.MapSrcLevel.id].toCross == 1)
+				{
+					_path.Add(4);
+				}
 			}
 		}
 	}

@@ -67,6 +67,8 @@ public class PlayerSelectPage : PageBase {
 	}
 	
 	void keyBack(){
+		toNormalSize ();
+		allowEnter = false;
 		Invoke("countDowning", 0.8f);
 		GlobalData.GetInstance().playUIAudio(gameObject, "uiqueding");
 		resumePlayerMode();

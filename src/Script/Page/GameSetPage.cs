@@ -102,7 +102,7 @@ public class GameSetPage : MonoBehaviour
 						return;
 				}
 				if (button.name == "MenuButton") {
-						Application.Quit ();
+						GameSceneManager.GetInstance().getGameScene().openModeSelectPage();
 						return;
 				}
 		}

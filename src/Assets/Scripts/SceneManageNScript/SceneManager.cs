@@ -65,11 +65,10 @@ public class SceneManager
 		
 		set
 		{
-			_BoosCountHp = value;
-			
 			if(value <= 0){
 				value = 0;
 			}
+			_BoosCountHp = value;
 			Debug.Log("BoosCountHp="+BoosCountHp);
 			CombatUIPageManager.GetInstance().getCombatUI().setBossDis(BoosCountHp);
 		}
@@ -1253,9 +1252,6 @@ public class SceneManager
 			}
 			break;
 		case SceneStateEnum.SCENESTATE_RUN:
-			if(GameSceneState == SceneStateEnum.SCENESTATE_RUN){
-				return;
-			}
 			HomeMax = Home;//基地生命
 			CombatUIPageManager.GetInstance().getCombatUI().updateSceneData();
 			break;

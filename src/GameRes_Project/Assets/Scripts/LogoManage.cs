@@ -75,6 +75,7 @@ public class LogoManage : MonoBehaviour
 		else if (logo5 == null)
 		{
 			changeScene();
+			return;
 		}
 		logo1.SetActive(true);
 		logo2.SetActive(false);
