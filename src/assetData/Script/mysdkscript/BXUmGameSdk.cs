@@ -1,104 +1,121 @@
-using UnityEngine;
+using UMGameAnalyticsLibForAndroid;
 
-public class BXUmSDK : MonoBehaviour {
+public class BXUmGameSdk
+{
+	public enum PaySource { }
 
-	// Use this for initialization
-	void Start () {
-	
+	public enum Gender { }
+
+	public enum BonusSource { }
+
+	private static BXUmGameSdk _instance;
+
+	public static BXUmGameSdk Instance {
+		get {
+			if (_instance == null) {
+				_instance = new BXUmGameSdk ();
+			}
+			return _instance;
+		}
 	}
 
-    public static void Pay(double cash, BXUmGameSdk.PaySource source, double coin)
-    {
-        BXUmGameSdk.Instance.Pay(cash, source, coin);
-    }
+	public void Init (string channelId)
+	{
+		UMGameAgent.CallStatic ("Init", channelId);
+	}
 
-    public static void Pay(double cash, BXUmGameSdk.PaySource source, string item, int amount, double price)
-    {
-        BXUmGameSdk.Instance.Pay(cash, source, item, amount, price);
-    }
+	public void Pay (double cash, PaySource source, double coin)
+	{
+		UMGameAgent.CallStatic ("Pay", cash, source, coin);
+	}
 
-    public static void Buy(string item, int amount, double price)
-    {
-        BXUmGameSdk.Instance.Buy(item, amount, price);
-    }
+	public void Pay (double cash, PaySource source, string item, int amount, double price)
+	{
+		UMGameAgent.CallStatic ("Pay", cash, source, item, amount, price);
+	}
 
-    public static void Use(string item, int amount, double price)
-    {
-        BXUmGameSdk.Instance.Use(item, amount, price);
-    }
+	public void Buy (string item, int amount, double price)
+	{
+		UMGameAgent.CallStatic ("Buy", item, amount, price);
+	}
 
-    public static void StartLevel(string level)
-    {
-        BXUmGameSdk.Instance.StartLevel(level);
-    }
+	public void Use (string item, int amount, double price)
+	{
+		UMGameAgent.CallStatic ("Use", item, amount, price);
+	}
 
-    public static void FinishLevel(string level)
-    {
-        BXUmGameSdk.Instance.FinishLevel(level);
-    }
+	public void StartLevel (string level)
+	{
+		UMGameAgent.CallStatic ("StartLevel", level);
+	}
 
-    public static void FailLevel(string level)
-    {
-        BXUmGameSdk.Instance.FailLevel(level);
-    }
+	public void FinishLevel (string level)
+	{
+		UMGameAgent.CallStatic ("FinishLevel", level);
+	}
 
-    public static void SetUserLevel(string level)
-    {
-        BXUmGameSdk.Instance.SetUserLevel(level);
-    }
+	public void FailLevel (string level)
+	{
+		UMGameAgent.CallStatic ("FailLevel", level);
+	}
 
-    public static void SetUserInfo(string userId, BXUmGameSdk.Gender gender, int age, string platform)
-    {
-        BXUmGameSdk.Instance.SetUserInfo(userId, gender, age, platform);
-    }
+	public void SetUserLevel (string level)
+	{
+		UMGameAgent.CallStatic ("SetUserLevel", level);
+	}
 
-    public static void Bonus(double coin, BXUmGameSdk.BonusSource source)
-    {
-        BXUmGameSdk.Instance.Bonus(coin, source);
-    }
+	public void SetUserInfo (string userId, Gender gender, int age, string platform)
+	{
+		UMGameAgent.CallStatic ("SetUserInfo", userId, gender, age, platform);
+	}
 
-    public static void Bonus(string item, int amount, double price, BXUmGameSdk.BonusSource source)
-    {
-        BXUmGameSdk.Instance.Bonus(item, amount, price, source);
-    }
+	public void Bonus (double coin, BonusSource source)
+	{
+		UMGameAgent.CallStatic ("Bonus", coin, source);
+	}
 
-    public static void Event(string eventId)
-    {
-        BXUmGameSdk.Instance.Event(eventId);
-    }
+	public void Bonus (string item, int amount, double price, BonusSource source)
+	{
+		UMGameAgent.CallStatic ("Bonus", item, amount, price, source);
+	}
 
-    public static void Event(string eventId, string label)
-    {
-        BXUmGameSdk.Instance.Event(eventId, label);
-    }
+	public void Event (string eventId)
+	{
+		UMGameAgent.CallStatic ("Event", eventId);
+	}
 
-    public static void EventBegin(string eventId)
-    {
-        BXUmGameSdk.Instance.EventBegin(eventId);
-    }
+	public void Event (string eventId, string label)
+	{
+		UMGameAgent.CallStatic ("Event", eventId, label);
+	}
 
-    public static void EventEnd(string eventId)
-    {
-        BXUmGameSdk.Instance.EventEnd(eventId);
-    }
+	public void EventBegin (string eventId)
+	{
+		UMGameAgent.CallStatic ("EventBegin", eventId);
+	}
 
-    public static void PageBegin(string pageName)
-    {
-        BXUmGameSdk.Instance.PageBegin(pageName);
-    }
+	public void EventEnd (string eventId)
+	{
+		UMGameAgent.CallStatic ("EventEnd", eventId);
+	}
 
-    public static void PageEnd(string pageName)
-    {
-        BXUmGameSdk.Instance.PageEnd(pageName);
-    }
+	public void PageBegin (string pageName)
+	{
+		UMGameAgent.CallStatic ("PageBegin", pageName);
+	}
 
-    public static void UpdateOnlineConfig()
-    {
-        BXUmGameSdk.Instance.UpdateOnlineConfig();
-    }
+	public void PageEnd (string pageName)
+	{
+		UMGameAgent.CallStatic ("PageEnd", pageName);
+	}
 
-    public static void GetConfigParamForKey(string key)
-    {
-        BXUmGameSdk.Instance.GetConfigParamForKey(key);
-    }
+	public void UpdateOnlineConfig ()
+	{
+		UMGameAgent.CallStatic ("UpdateOnlineConfig");
+	}
+
+	public void GetConfigParamForKey (string key)
+	{
+		UMGameAgent.CallStatic ("GetConfigParamForKey", key);
+	}
 }
