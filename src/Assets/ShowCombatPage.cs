@@ -9,7 +9,7 @@ public class ShowCombatPage : MonoBehaviour {
 	public void creatShowCombatPage(){
 		GameObject objPrefab02 = CombatUIPageManager.GetInstance ().getCombatUIPref ();
 		GameObject obj02 = Instantiate (objPrefab02) as GameObject;
-		CombatUIPageManager.GetInstance ().setetCombatUI (obj02);
+		CombatUIPageManager.GetInstance ().setCombatUI (obj02);
 
 		GameObject gameSetUIPref = GameSetOnBattleManager.GetInstance ().getGameSetUIPref ();
 		GameObject gameSetUI = Instantiate (gameSetUIPref) as GameObject;

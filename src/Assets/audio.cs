@@ -18,7 +18,7 @@ public class audio : MonoBehaviour {
 	
 	//播放音乐
 	public void Play(){
-		if(!SceneManager.GetInstance ().SounMdonster){
+		if(!SceneManager.GetInstance ().SounMonster){
 			return;
 		}
 		if (_musicName == null || _music == null) {
@@ -29,7 +29,7 @@ public class audio : MonoBehaviour {
 		_music.Play ();
 	}
 	//停止播放音乐
-	public void Sop(){
+	public void Stop(){
 		_music.Stop ();
 	}
 }

@@ -765,7 +765,7 @@ public class Monster : MonoBehaviour
 
 		iTween.Stop(this.gameObject);
 
-		if(SceneManager.GetInstance().SounMdonster == true)
+		if(SceneManager.GetInstance().SounMonster == true)
 		{
 			this.GetComponent<AudioSource>().Play();
 		}

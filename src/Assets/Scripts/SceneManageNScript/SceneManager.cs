@@ -8,7 +8,7 @@ public class SceneManager
 	public int dropItemCount = 0;
 	public bool doublePlayer	= false;
 	public bool doublePlayerDie	= false;
-	bool _sounMdonster;
+	bool _sounMonster;
 	bool _sounBK;
 	private static Camera _mainCamera;
 	private int _ChuanSong = 0;
@@ -113,15 +113,15 @@ public class SceneManager
 			_sounBK = value;
 		}
 	}
-	public bool SounMdonster
+	public bool SounMonster
 	{
 		get		
 		{
-			return _sounMdonster;
+			return _sounMonster;
 		}
 		set
 		{
-			_sounMdonster = value;
+			_sounMonster = value;
 		}
 	}
 	private mapLevel _mapLevel;
@@ -132,7 +132,7 @@ public class SceneManager
 		_kuaiH = (int)(_mapLevel.hMap/gameDef.GetInstance().value52);
 		_kuaiW = (int)(_mapLevel.wMap/gameDef.GetInstance().value52);
 	}
-	public mapLevel getMapLeve()
+	public mapLevel getMapLevel()
 	{
 		return _mapLevel;
 	}
@@ -244,7 +244,7 @@ public class SceneManager
 		return go;
 	}
 	
-	public MapKuai GetZheDangMaip(GameObject go){
+	public MapKuai GetZheDangMapKuai(GameObject go){
 		MapKuai mk = null;
 		if(go!=null){
 			if(go.transform.childCount > 0){
@@ -1419,7 +1419,7 @@ public class SceneManager
 	/// <param name="isplay">If set to <c>true</c> isplay.</param>
 	public void SetSoundMonster(bool isplay)
 	{
-		SounMdonster = isplay;
+		SounMonster = isplay;
 	}
 	
 	/// <summary>
@@ -1470,7 +1470,7 @@ public class SceneManager
 		go1.transform.parent = GetInstance()._GameObjectSceneRoot.transform;
 		go1.transform.position = new Vector3(go.transform.position.x,go.transform.position.y,-29);
 		
-		if(!SounMdonster){
+		if(!SounMonster){
 			return ;
 		}
 		go1.GetComponent<AudioSource>().Play();

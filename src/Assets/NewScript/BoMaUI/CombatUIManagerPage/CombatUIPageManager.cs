@@ -22,7 +22,7 @@ public class CombatUIPageManager
 	}
 
 
-	public void setetCombatUI(GameObject _combatUI){
+	public void setCombatUI(GameObject _combatUI){
 		combatUI=_combatUI.GetComponent<CombatUI>();
 		combatUI.InitDate();
 	}

@@ -925,7 +925,7 @@ public class Player : MonoBehaviour
 			GameObject gameObjectOut = _thisRaycastHit.collider.gameObject;
 			if (!gameObjectOut.CompareTag("map"))
 				return;
-			if (SceneManager.GetInstance().SounMdonster)
+			if (SceneManager.GetInstance().SounMonster)
 				Play("fanglei");
 			if (gameObjectOut.CompareTag("map"))
 			{
@@ -1010,7 +1010,7 @@ public class Player : MonoBehaviour
 		if (_audio != null)
 		{
 			_audio._music.clip = Resources.Load("Music/playerdeath") as AudioClip;
-			if (SceneManager.GetInstance().SounMdonster)
+			if (SceneManager.GetInstance().SounMonster)
 				_audio.Play();
 		}
 		
@@ -1090,7 +1090,7 @@ public class Player : MonoBehaviour
 
 		}
 		
-		if (SceneManager.GetInstance().SounMdonster)	
+		if (SceneManager.GetInstance().SounMonster)	
 			Play(_MapKuai._id.ToString());
 		SceneManager.GetInstance().playerClearItem(_MapKuai.MapSrcLevel.index);
 	}
@@ -1389,7 +1389,7 @@ public class Player : MonoBehaviour
 	audio aa;
 	public void Play(string mName)
 	{
-		if (!SceneManager.GetInstance().SounMdonster)
+		if (!SceneManager.GetInstance().SounMonster)
 			return;
 		if (aa == null)
 			aa = GetComponent<audio>();
@@ -1425,7 +1425,7 @@ public class Player : MonoBehaviour
 		if (_audio != null)
 		{
 			_audio._music.clip = Resources.Load("Music/chuansongmenjinru") as AudioClip;
-			if (SceneManager.GetInstance().SounMdonster)
+			if (SceneManager.GetInstance().SounMonster)
 				_audio.Play();
 		}
 	}
