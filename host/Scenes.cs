@@ -65,7 +65,7 @@ public static class Scenes
 
 	static void BattleScene()
 	{
-		Add<CameraCCCC>(MainCamera());
+		Add<ChuanSongCamera>(MainCamera());
 		Bindings();
 		Add<ShowCombatPage>(new GameObject("ShowCombatPage"));
 		Add<Scene>(new GameObject("Scene"));

@@ -1501,7 +1501,7 @@ public class SceneManager
 						}else{
 							SetSceneState(SceneStateEnum.SCENESTATE_SUCC_CAMWEA_MOVE_JINBI);
 						}
-						GameObject.Find("Main Camera").GetComponent<CameraCCCC>().chuanSongCamera(goN.transform.position,mk);
+						GameObject.Find("Main Camera").GetComponent<ChuanSongCamera>().chuanSongCamera(goN.transform.position,mk);
 						break;
 					}
 				}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CameraCCCC : MonoBehaviour
+public class ChuanSongCamera : MonoBehaviour
 {
 	Vector3 _goV;
 	MapKuai _mk;
