@@ -24,9 +24,9 @@ public class gameDef {
 	public string GameOverPage_prefab = "GameUI/UIPagePrefab/GameOverPage";
 	public string XingXing_prefab = "Art/Prefab/XingXing/XingXing";
 
-	public float value052 = 0.72f;
-	public float value026 = 0.36f;
-	public float value52 = 72;
+	public float kuaiSize = 0.72f;
+	public float halfKuaiSize = 0.36f;
+	public float kuaiPixelSize = 72;
 
 	public int addHpBonusCount = 20000;
 

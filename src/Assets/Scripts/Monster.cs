@@ -8,7 +8,7 @@ using UMGameAnalyticsLibForAndroid;
 public class Monster : MonoBehaviour 
 {
 	public int _id;
-	private float _moveSpeed = gameDef.GetInstance ().value052; //移动速度
+	private float _moveSpeed = gameDef.GetInstance ().kuaiSize; //移动速度
 	private Transform _thisTransform;
 	private float _moveSpeedTime;//当前速度
 	private MapKuai mk;

@@ -124,8 +124,8 @@ public class Scene : MonoBehaviour {
 		LoadRound("roundTop",_mapLevel.roundTop);
 		LoadRound("roundDown",_mapLevel.roundDown);	
 		
-		_kuaiH = (int)(_mapLevel.hMap / gameDef.GetInstance().value52);
-		_kuaiW = (int)(_mapLevel.wMap / gameDef.GetInstance().value52) ;
+		_kuaiH = (int)(_mapLevel.hMap / gameDef.GetInstance().kuaiPixelSize);
+		_kuaiW = (int)(_mapLevel.wMap / gameDef.GetInstance().kuaiPixelSize) ;
 		//初始化一下
 		SceneManager.GetInstance().GameObjectList = null;
 		SceneManager.GetInstance().GameObjectList = new GameObject[_kuaiH, _kuaiW];

@@ -129,8 +129,8 @@ public class SceneManager
 	{
 		_mapLevel = ml;
 		
-		_kuaiH = (int)(_mapLevel.hMap/gameDef.GetInstance().value52);
-		_kuaiW = (int)(_mapLevel.wMap/gameDef.GetInstance().value52);
+		_kuaiH = (int)(_mapLevel.hMap/gameDef.GetInstance().kuaiPixelSize);
+		_kuaiW = (int)(_mapLevel.wMap/gameDef.GetInstance().kuaiPixelSize);
 	}
 	public mapLevel getMapLevel()
 	{

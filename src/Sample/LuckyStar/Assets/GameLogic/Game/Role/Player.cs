@@ -394,7 +394,7 @@ public class Player : MonoBehaviour
 	{
 		if (SceneManager.GetInstance().doublePlayer && !SceneManager.GetInstance().doublePlayerDie)
 		{
-			if (GetPVPPlayerX() - _thisTransform.position.x >= 12.8 - gameDef.GetInstance().value052)
+			if (GetPVPPlayerX() - _thisTransform.position.x >= 12.8 - gameDef.GetInstance().kuaiSize)
 				return;			
 		}
 
@@ -527,7 +527,7 @@ public class Player : MonoBehaviour
 	{
 		if (SceneManager.GetInstance().doublePlayer && !SceneManager.GetInstance().doublePlayerDie)
 		{			
-			if (_thisTransform.position.x - GetPVPPlayerX() >= 12.8 - gameDef.GetInstance().value052)
+			if (_thisTransform.position.x - GetPVPPlayerX() >= 12.8 - gameDef.GetInstance().kuaiSize)
 				return;			
 		}
 
@@ -652,7 +652,7 @@ public class Player : MonoBehaviour
 	{
 		if (SceneManager.GetInstance().doublePlayer && !SceneManager.GetInstance().doublePlayerDie)
 		{			
-			if (GetPVPPlayerY() - _thisTransform.position.y >= 7.2 - gameDef.GetInstance().value052)
+			if (GetPVPPlayerY() - _thisTransform.position.y >= 7.2 - gameDef.GetInstance().kuaiSize)
 				return;			
 		}
 
@@ -781,7 +781,7 @@ public class Player : MonoBehaviour
 	{
 		if (SceneManager.GetInstance().doublePlayer && !SceneManager.GetInstance().doublePlayerDie)
 		{			
-			if (_thisTransform.position.y - GetPVPPlayerY() >= 7.2 - gameDef.GetInstance().value052)
+			if (_thisTransform.position.y - GetPVPPlayerY() >= 7.2 - gameDef.GetInstance().kuaiSize)
 				return;			
 		}
 
@@ -1285,7 +1285,7 @@ public class Player : MonoBehaviour
 				{
 					float pvpX = GetPVPPlayerX();
 					if (Mathf.Max(pvpX, NCamera.transform.position.x) - Mathf.Min(pvpX, NCamera.transform.position.x) >= 
-					    6.4 - gameDef.GetInstance().value026)
+					    6.4 - gameDef.GetInstance().halfKuaiSize)
 						return false;
 				}
 			}
@@ -1306,7 +1306,7 @@ public class Player : MonoBehaviour
 				{
 					float pvpX = GetPVPPlayerX();
 					if (Mathf.Max(pvpX, NCamera.transform.position.x) - Mathf.Min(pvpX, NCamera.transform.position.x) >= 
-						6.4 - gameDef.GetInstance().value026)
+						6.4 - gameDef.GetInstance().halfKuaiSize)
 						return false;
 				}
 			}
@@ -1327,7 +1327,7 @@ public class Player : MonoBehaviour
 				{
 					float pvpY = GetPVPPlayerY();
 					if (Mathf.Max(pvpY, NCamera.transform.position.y) - Mathf.Min(pvpY, NCamera.transform.position.y) >= 
-						3.6 - gameDef.GetInstance().value026)
+						3.6 - gameDef.GetInstance().halfKuaiSize)
 						return false;
 				}
 			}
@@ -1348,7 +1348,7 @@ public class Player : MonoBehaviour
 				{
 					float pvpY = GetPVPPlayerY();
 					if (Mathf.Max(pvpY, NCamera.transform.position.y) - Mathf.Min(pvpY, NCamera.transform.position.y) >= 
-						3.6 - gameDef.GetInstance().value026)
+						3.6 - gameDef.GetInstance().halfKuaiSize)
 						return false;
 				}
 			}
