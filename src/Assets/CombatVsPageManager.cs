@@ -52,17 +52,17 @@ public class CombatVsPageManager : MonoBehaviour {
 
 	private void displayPlayerData(PlayerInfo _playerInfo  , int _playerModeState = 1){
 		if (_playerModeState == 1) {
-			setP1LifeDisplay (_playerInfo.PayerLife);
+			setP1LifeDisplay (_playerInfo.PlayerLife);
 			setP1ZhaDanDisplay (_playerInfo.ZhaDanNum);
 			setP1FirepowerDisplay (_playerInfo.Firepower);
-			setP1ScoreDisplay (_playerInfo.PayerScore);
+			setP1ScoreDisplay (_playerInfo.PlayerScore);
 			setP1SpeedDisplay (_playerInfo.PlayerSpeedLv);
 		}
 		if (_playerModeState == 2) {
-			setP2LifeDisplay (_playerInfo.PayerLife);
+			setP2LifeDisplay (_playerInfo.PlayerLife);
 			setP2ZhaDanDisplay (_playerInfo.ZhaDanNum);
 			setP2FirepowerDisplay (_playerInfo.Firepower);
-			setP2ScoreDisplay (_playerInfo.PayerScore);
+			setP2ScoreDisplay (_playerInfo.PlayerScore);
 			setP2SpeedDisplay (_playerInfo.PlayerSpeedLv);
 		}
 

@@ -6,10 +6,10 @@ public class PlayerInfo
 {
 	private int _playerHP;
 	private int _playerHPMax;
-	private int _payerLife;
-	private int _payerId;
-	private int _payerScore;
-	private int _payerScoreEx;
+	private int _playerLife;
+	private int _playerId;
+	private int _playerScore;
+	private int _playerScoreEx;
 	private int _zhaDanNum;
 	private int _zhaDanNumMax;
 	private int _firepower;				//当前火力值
@@ -24,12 +24,12 @@ public class PlayerInfo
 	/// <summary>
 	/// playerid
 	/// </summary>
-	public int PayerId {
+	public int PlayerId {
 		get {
-			return this._payerId;
+			return this._playerId;
 		}
 		set {
-			this._payerId = value;
+			this._playerId = value;
 		}
 	}
 	public int PlayerHP {
@@ -42,7 +42,7 @@ public class PlayerInfo
 			}
 			if( this._playerHP != 0 && value == 0 )
 			{
-				this.PayerLife--;	
+				this.PlayerLife--;	
 			}
 			this._playerHP = value;
 			CombatUIPageManager.GetInstance().getCombatUI().updatePlayerData();
@@ -58,21 +58,21 @@ public class PlayerInfo
 		}
 	}
 
-	public int PayerLife {
+	public int PlayerLife {
 		get {
-			return this._payerLife;
+			return this._playerLife;
 		}
 		set {
 			if(value == 0)	
 			{
-				PlayerPrefs.DeleteKey(_payerId+"PayerLife"+SceneManager.GetInstance().doublePlayer);
-				_payerLife = value;
+				PlayerPrefs.DeleteKey(_playerId+"PayerLife"+SceneManager.GetInstance().doublePlayer);
+				_playerLife = value;
 			}
 			else
 			{
-                if (this._payerLife > value)
+                if (this._playerLife > value)
                 {
-                    SpiritData curData = TableManager.GetInstance().SpiritDataTable[_payerId];	
+                    SpiritData curData = TableManager.GetInstance().SpiritDataTable[_playerId];	
 
 					if(this.ZhaDanNum > curData.bombNumber)
 					{
@@ -91,8 +91,8 @@ public class PlayerInfo
 						this.PlayerSpeedLv--;
 					}
 				}
-				this._payerLife = value;
-				PlayerPrefs.SetString(_payerId+"PayerLife"+SceneManager.GetInstance().doublePlayer, _payerLife.ToString());
+				this._playerLife = value;
+				PlayerPrefs.SetString(_playerId+"PayerLife"+SceneManager.GetInstance().doublePlayer, _playerLife.ToString());
 				PlayerPrefs.Save();
 			}
 			CombatUIPageManager.GetInstance().getCombatUI().updatePlayerData();
@@ -102,13 +102,13 @@ public class PlayerInfo
 	/// <summary>
 	/// 分数
 	/// </summary>
-	public int PayerScore {
+	public int PlayerScore {
 		get {
-			return this._payerScore;
+			return this._playerScore;
 		}
 		set {
-			this._payerScore = value;
-			PlayerPrefs.SetString(_payerId+"PayerScore"+SceneManager.GetInstance().doublePlayer, _payerScore.ToString());
+			this._playerScore = value;
+			PlayerPrefs.SetString(_playerId+"PayerScore"+SceneManager.GetInstance().doublePlayer, _playerScore.ToString());
 			PlayerPrefs.Save();
 			CombatUIPageManager.GetInstance().getCombatUI().updatePlayerData();
 		}
@@ -117,13 +117,13 @@ public class PlayerInfo
 	/// <summary>
 	/// 额外分数
 	/// </summary>
-	public int PayerScoreEx {
+	public int PlayerScoreEx {
 		get {
-			return this._payerScoreEx;
+			return this._playerScoreEx;
 		}
 		set {
-			this._payerScoreEx = value;
-			PlayerPrefs.SetString(_payerId+"PayerScoreEx"+SceneManager.GetInstance().doublePlayer, _payerScoreEx.ToString());
+			this._playerScoreEx = value;
+			PlayerPrefs.SetString(_playerId+"PayerScoreEx"+SceneManager.GetInstance().doublePlayer, _playerScoreEx.ToString());
 			PlayerPrefs.Save();
 		}
 	}
@@ -187,7 +187,7 @@ public class PlayerInfo
                 value = this._playerSpeedMax;
 			}
 			this._playerSpeed = value;
-			float gua = this._playerSpeed - TableManager.GetInstance().SpiritDataTable[_payerId].moveSpeed;
+			float gua = this._playerSpeed - TableManager.GetInstance().SpiritDataTable[_playerId].moveSpeed;
 			gua = gua / TableManager.GetInstance().ItemDataTable[2003].recruitment;
 			PlayerSpeedLv = Mathf.CeilToInt(gua) + 1;
 			CombatUIPageManager.GetInstance().getCombatUI().updatePlayerData();

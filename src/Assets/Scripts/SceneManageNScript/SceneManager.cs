@@ -728,7 +728,7 @@ public class SceneManager
 						goBaoZha.transform.position = new Vector3(go.transform.position.x,go.transform.position.y,-1*(lPostion[i].y*0.5f+0.1f));
 					}
 					BaoZhaTime bzt = goBaoZha.transform.GetComponent<BaoZhaTime>();
-					bzt._playerId = pi.PayerId;
+					bzt._playerId = pi.PlayerId;
 					bzt.StartBaoZha(lPostion[i]);
 				}else{
 					MapKuai go1 = GetInstance().GetMapKuai(gojj);
@@ -787,7 +787,7 @@ public class SceneManager
 					{
 						GameObject goBaoZha = GameObject.Instantiate(pre_baoZha) as GameObject;
 						BaoZhaTime bzt = goBaoZha.transform.GetComponent<BaoZhaTime>();
-						bzt._playerId = pi.PayerId;
+						bzt._playerId = pi.PlayerId;
 						bzt.StartBaoZha(lPostion[i]);
 						goBaoZha.transform.parent = GetInstance()._GameObjectSceneRoot.transform;
 						if(lPostion[i].flg == 1){
@@ -804,7 +804,7 @@ public class SceneManager
 				}else{
 					GameObject goBaoZha = GameObject.Instantiate(pre_baoZha) as GameObject;
 					BaoZhaTime bzt = goBaoZha.transform.GetComponent<BaoZhaTime>();
-					bzt._playerId = pi.PayerId;
+					bzt._playerId = pi.PlayerId;
 					bzt.StartBaoZha(lPostion[i]);
 					goBaoZha.transform.parent = GetInstance()._GameObjectSceneRoot.transform;
 					if(lPostion[i].flg == 1){
@@ -1034,14 +1034,14 @@ public class SceneManager
 			Player p = goPlayer.GetComponent<Player>();
 			PlayerInfo pi = p._playerInfo;
 			
-			pi.PayerScore += bp;
-			pi.PayerScoreEx += bp;
-			if(pi.PayerScoreEx>=20000){
+			pi.PlayerScore += bp;
+			pi.PlayerScoreEx += bp;
+			if(pi.PlayerScoreEx>=20000){
 				p.Play("jiangming");
-				pi.PayerLife+=1;
-				pi.PayerScoreEx-=20000;
+				pi.PlayerLife+=1;
+				pi.PlayerScoreEx-=20000;
 			}
-			PlayerPrefs.SetString(playerId+"PayerScore"+GetInstance().doublePlayer,pi.PayerScore.ToString());
+			PlayerPrefs.SetString(playerId+"PayerScore"+GetInstance().doublePlayer,pi.PlayerScore.ToString());
 			PlayerPrefs.Save();
 		}
 	}
@@ -1318,8 +1318,8 @@ public class SceneManager
 		
 		case SceneStateEnum.SCENESTATE_FAIL:
 			int maxLevel=0;//最大已经解锁的关卡 
-			int payerCount = SceneManager.GetInstance().doublePlayer == true?2:1;
-			maxLevel = PlayerPrefs.GetInt("maxPassLevel"+payerCount,0);
+			int playerCount = SceneManager.GetInstance().doublePlayer == true?2:1;
+			maxLevel = PlayerPrefs.GetInt("maxPassLevel"+playerCount,0);
 			if(maxLevel >=15){
 				LevelId = 16;
 			}else if(maxLevel >= 10){
@@ -1329,7 +1329,7 @@ public class SceneManager
 			}else if(maxLevel >= 0){
 				LevelId = 1;
 			}
-			PlayerPrefs.SetInt("maxPassLevel"+payerCount, (int)LevelId);
+			PlayerPrefs.SetInt("maxPassLevel"+playerCount, (int)LevelId);
 			
 			if(doublePlayer){
 				GameOverPage.GetInstance().openGameOverPage();

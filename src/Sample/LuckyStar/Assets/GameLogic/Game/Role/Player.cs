@@ -207,7 +207,7 @@ public class Player : MonoBehaviour
 		SpiritData data = TableManager.GetInstance().SpiritDataTable[_playerId];
 		if (data != null)
 		{
-			_playerInfo.PayerId = _playerId;
+			_playerInfo.PlayerId = _playerId;
 			_playerInfo.PlayerSpeedMax = data.moveSpeedMax;
 			_playerInfo.PlayerSpeed = data.moveSpeed;
 			
@@ -222,32 +222,32 @@ public class Player : MonoBehaviour
 			
 			if (!PlayerPrefs.HasKey(_playerId.ToString() + "PayerLife" + SceneManager.GetInstance().doublePlayer))
 			{
-				_playerInfo.PayerLife = data.life;
-				Debug.Log(data.life + "  " + _playerInfo.PayerLife);
+				_playerInfo.PlayerLife = data.life;
+				Debug.Log(data.life + "  " + _playerInfo.PlayerLife);
 			}
 			else
 			{
-				_playerInfo.PayerLife = int.Parse(PlayerPrefs.GetString(_playerId + "PayerLife" + SceneManager.GetInstance().doublePlayer));
-				if (_playerInfo.PayerLife <= 0)
-					_playerInfo.PayerLife = data.life;
+				_playerInfo.PlayerLife = int.Parse(PlayerPrefs.GetString(_playerId + "PayerLife" + SceneManager.GetInstance().doublePlayer));
+				if (_playerInfo.PlayerLife <= 0)
+					_playerInfo.PlayerLife = data.life;
 			}
 			
 			if (!PlayerPrefs.HasKey(_playerId.ToString() + "PayerScore" + SceneManager.GetInstance().doublePlayer))
 			{
-				_playerInfo.PayerScore = 0;
+				_playerInfo.PlayerScore = 0;
 			}
 			else
 			{
-				_playerInfo.PayerScore = int.Parse(PlayerPrefs.GetString(_playerId + "PayerScore" + SceneManager.GetInstance().doublePlayer));
+				_playerInfo.PlayerScore = int.Parse(PlayerPrefs.GetString(_playerId + "PayerScore" + SceneManager.GetInstance().doublePlayer));
 			}
 
 			if (!PlayerPrefs.HasKey(_playerId.ToString() + "PayerScoreEx" + SceneManager.GetInstance().doublePlayer))
 			{
-				_playerInfo.PayerScoreEx = 0;
+				_playerInfo.PlayerScoreEx = 0;
 			}
 			else
 			{
-				_playerInfo.PayerScoreEx = int.Parse(PlayerPrefs.GetString(_playerId + "PayerScoreEx" + SceneManager.GetInstance().doublePlayer));
+				_playerInfo.PlayerScoreEx = int.Parse(PlayerPrefs.GetString(_playerId + "PayerScoreEx" + SceneManager.GetInstance().doublePlayer));
 			}
 		}
 	}
@@ -992,7 +992,7 @@ public class Player : MonoBehaviour
 			return;
 		}
 
-		if (_playerInfo.PayerLife <= 0)
+		if (_playerInfo.PlayerLife <= 0)
 		{
 			SceneManager.GetInstance().doublePlayerDie = true;
 		}
@@ -1021,7 +1021,7 @@ public class Player : MonoBehaviour
 
 	void GameOverFail()
 	{
-		if (_playerInfo.PayerLife != 0)
+		if (_playerInfo.PlayerLife != 0)
 		{
 			skeletonAnimation.state.SetAnimation(0, "FuHuo", false);
 			Invoke("playerFuHuo", 2f);
