@@ -1203,13 +1203,12 @@ public class SceneManager
 	
 	public MapKuai GetMapKuai(GameObject go)
 	{
-		MapKuai ggg = null;
-		ggg = go.GetComponent<MapKuai>();
-		if(ggg == null && go.transform.childCount>0)
+		MapKuai mk = go.GetComponent<MapKuai>();
+		if(mk == null && go.transform.childCount>0)
 		{
-			ggg = go.transform.GetChild(0).GetComponent<MapKuai>();
+			mk = go.transform.GetChild(0).GetComponent<MapKuai>();
 		}
-		return ggg;
+		return mk;
 	}
 	
 	public bool isPVPPlayerDie(int pid){

@@ -122,9 +122,9 @@ public class SelectGameLevelPage : PageBase
                 Debug.Log("maxLevel = " + _curLevel);
                 Debug.Log("getLevel = " + _oughtToLevel);
                 Debug.Log("当前是第" + _curLevel + "关") ;
-                int AAA = backToNum(_curLevel);
-                Debug.Log("该退到第" + AAA + "关");
-                backToLevel(_curLevel,AAA) ;
+                int _backToLevel = backToNum(_curLevel);
+                Debug.Log("该退到第" + _backToLevel + "关");
+                backToLevel(_curLevel,_backToLevel) ;
             }            
         }
         else

@@ -51,8 +51,8 @@ public class Player : MonoBehaviour
 	bool bGaoXing = false;
 	bool bSucc = false;
 
-	int _monsterX;
-	int _monsterY;
+	int _kuaiX;
+	int _kuaiY;
 
 	SkeletonAnimation skeletonAnimation;
 
@@ -345,10 +345,10 @@ public class Player : MonoBehaviour
 			{
 				MapKuai __kuai = gameObjectOut.GetComponent<MapKuai>();
 				//方块下标转换x，y
-				_monsterX = SceneManager.GetInstance().getKuaiX(__kuai.MapSrcLevel.index);
-				_monsterY = SceneManager.GetInstance().getKuaiY(__kuai.MapSrcLevel.index);
+				_kuaiX = SceneManager.GetInstance().getKuaiX(__kuai.MapSrcLevel.index);
+				_kuaiY = SceneManager.GetInstance().getKuaiY(__kuai.MapSrcLevel.index);
 				
-				CurYIndex = _monsterY;
+				CurYIndex = _kuaiY;
 				_curIndex = __kuai.MapSrcLevel.index;
 			}
 		}
@@ -407,7 +407,7 @@ public class Player : MonoBehaviour
 		bool bMove = false;
 		float __y = 0f;
 
-		_GameObjectLeft = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY, _monsterX - 1);
+		_GameObjectLeft = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY, _kuaiX - 1);
 		if (_GameObjectLeft == null)
 		{
 			bool isZhanDan = SceneManager.GetInstance().GetZhanDanByIndex(_curIndex - 1);
@@ -432,7 +432,7 @@ public class Player : MonoBehaviour
 
 		if (bMove)
 		{
-			_GameObjectLeft = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			_GameObjectLeft = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectLeft == null)
 				return;
 			//玩家角色坐标小于1/2玩家角色实际坐标
@@ -453,12 +453,12 @@ public class Player : MonoBehaviour
 						return;
 					}
 					//有阻挡
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX - 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX - 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -477,12 +477,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX - 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX - 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -501,7 +501,7 @@ public class Player : MonoBehaviour
 		}
 		else
 		{
-			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectX == null)
 				return;
 			//调整角色位置
@@ -541,7 +541,7 @@ public class Player : MonoBehaviour
 	
 		bool bMove = false;
 		
-		_GameObjectRight = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY, _monsterX + 1);
+		_GameObjectRight = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY, _kuaiX + 1);
 		if (_GameObjectRight == null)
 		{
 			bool isZhanDan = SceneManager.GetInstance().GetZhanDanByIndex(_curIndex + 1);
@@ -566,7 +566,7 @@ public class Player : MonoBehaviour
 		
 		if (bMove)
 		{
-			_GameObjectRight = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			_GameObjectRight = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectRight == null)
 				return;
 			if (_thisTransform.position.x >= _GameObjectRight.transform.position.x)
@@ -582,12 +582,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX + 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX + 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -605,12 +605,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX + 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX + 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -629,7 +629,7 @@ public class Player : MonoBehaviour
 		}
 		else
 		{
-			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectX == null)
 				return;
 			if (_thisTransform.position.y > _GameObjectX.transform.position.y)
@@ -664,7 +664,7 @@ public class Player : MonoBehaviour
 		MapKuai _MapKuai;
 		float __x = 0f;
 		
-		_GameObjectDown = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX);
+		_GameObjectDown = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX);
 		if (_GameObjectDown == null)
 		{
 			bool isZhanDan = SceneManager.GetInstance().GetZhanDanByIndex(_curIndex + SceneManager.GetInstance()._kuaiW);
@@ -689,7 +689,7 @@ public class Player : MonoBehaviour
 
 		if (bMove)
 		{
-			_GameObjectDown = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			_GameObjectDown = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectDown == null)
 				return;
 			if (_thisTransform.position.y <= _GameObjectDown.transform.position.y)
@@ -705,12 +705,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY, _monsterX + 1);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY, _kuaiX + 1);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX + 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX + 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -728,12 +728,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY, _monsterX - 1);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY, _kuaiX - 1);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY + 1, _monsterX - 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY + 1, _kuaiX - 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -752,7 +752,7 @@ public class Player : MonoBehaviour
 		}
 		else
 		{
-			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectX == null)
 				return;
 			if (_thisTransform.position.x > _GameObjectX.transform.position.x)
@@ -791,7 +791,7 @@ public class Player : MonoBehaviour
 
 		bool bMove = false;
 		float __x = 0f;
-		_GameObjectTop = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX);
+		_GameObjectTop = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX);
 		if (_GameObjectTop == null)
 		{
 			bool isZhanDan = SceneManager.GetInstance().GetZhanDanByIndex(_curIndex - SceneManager.GetInstance()._kuaiW);
@@ -816,7 +816,7 @@ public class Player : MonoBehaviour
 		}
 		if (bMove)
 		{
-			_GameObjectTop = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			_GameObjectTop = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectTop == null)
 				return;
 			if (_thisTransform.position.y >= _GameObjectTop.transform.position.y)
@@ -832,12 +832,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY, _monsterX + 1);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY, _kuaiX + 1);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX + 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX + 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -855,12 +855,12 @@ public class Player : MonoBehaviour
 					{
 						return;
 					}
-					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY, _monsterX - 1);
+					GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY, _kuaiX - 1);
 					if (_GameObjectX != null)
 					{
 						return;
 					}
-					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_monsterY - 1, _monsterX - 1);
+					GameObject _GameObjectY = SceneManager.GetInstance().GetGameObjectZheDangList(_kuaiY - 1, _kuaiX - 1);
 					if (_GameObjectY != null)
 					{
 						return;
@@ -879,7 +879,7 @@ public class Player : MonoBehaviour
 		}
 		else
 		{
-			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_monsterY, _monsterX);
+			GameObject _GameObjectX = SceneManager.GetInstance().GetGameObjectList(_kuaiY, _kuaiX);
 			if (_GameObjectX == null)
 				return;
 			if (_thisTransform.position.x > _GameObjectX.transform.position.x)
@@ -1386,15 +1386,15 @@ public class Player : MonoBehaviour
 		return false;
 	}
 
-	audio aa;
+	audio audioPlayer;
 	public void Play(string mName)
 	{
 		if (!SceneManager.GetInstance().SounMonster)
 			return;
-		if (aa == null)
-			aa = GetComponent<audio>();
-		aa._music.clip = Resources.Load("Music/" + mName) as AudioClip;
-		aa.Play();
+		if (audioPlayer == null)
+			audioPlayer = GetComponent<audio>();
+		audioPlayer._music.clip = Resources.Load("Music/" + mName) as AudioClip;
+		audioPlayer.Play();
 	}
 
 	public void chuansong()
