@@ -1036,10 +1036,10 @@ public class SceneManager
 			
 			pi.PlayerScore += bp;
 			pi.PlayerScoreEx += bp;
-			if(pi.PlayerScoreEx>=20000){
+			if(pi.PlayerScoreEx>=gameDef.GetInstance().addHpBonusCount){
 				p.Play("jiangming");
 				pi.PlayerLife+=1;
-				pi.PlayerScoreEx-=20000;
+				pi.PlayerScoreEx-=gameDef.GetInstance().addHpBonusCount;
 			}
 			PlayerPrefs.SetString(playerId+"PayerScore"+GetInstance().doublePlayer,pi.PlayerScore.ToString());
 			PlayerPrefs.Save();

@@ -44,7 +44,7 @@ public class LogoManage : MonoBehaviour
 		}
 		else if (logo1 == null && logo2 != null)
 		{
-			_state = 1;
+			_state = STATE_SHOW_LOGO2;
 			logo2.SetActive(true);
 			logo3.SetActive(false);
 			logo4.SetActive(false);
@@ -53,7 +53,7 @@ public class LogoManage : MonoBehaviour
 		}
 		else if (logo2 == null)
 		{
-			_state = 2;
+			_state = STATE_SHOW_LOGO3;
 			logo3.SetActive(true);
 			logo4.SetActive(false);
 			logo5.SetActive(false);
@@ -63,13 +63,13 @@ public class LogoManage : MonoBehaviour
 		{
 			logo4.SetActive(true);
 			logo5.SetActive(false);
-			_state = 3;
+			_state = STATE_SHOW_LOGO4;
 			return;
 		}
 		else if (logo4 == null)
 		{
 			logo5.SetActive(true);
-			_state = 4;
+			_state = STATE_SHOW_LOGO5;
 			return;
 		}
 		else if (logo5 == null)
@@ -82,12 +82,12 @@ public class LogoManage : MonoBehaviour
 		logo3.SetActive(false);
 		logo4.SetActive(false);
 		logo5.SetActive(false);
-		_state = 0;
+		_state = STATE_SHOW_LOGO1;
 	}
 
 	private void Update()
 	{
-		if (_state == 0)
+		if (_state == STATE_SHOW_LOGO1)
 		{
 			_showLogoTimeCount += Time.deltaTime;
 			if (_showLogoTimeCount > _showLogoTime)
@@ -98,10 +98,10 @@ public class LogoManage : MonoBehaviour
 				logo4.SetActive(false);
 				logo5.SetActive(false);
 				_showLogoTimeCount = 0f;
-				_state = 1;
+				_state = STATE_SHOW_LOGO2;
 			}
 		}
-		if (_state == 1)
+		if (_state == STATE_SHOW_LOGO2)
 		{
 			_showLogoTimeCount += Time.deltaTime;
 			if (_showLogoTimeCount > _showLogoTime)
@@ -111,11 +111,11 @@ public class LogoManage : MonoBehaviour
 				logo4.SetActive(false);
 				logo5.SetActive(false);
 				_showLogoTimeCount = 0f;
-				_state = 2;
+				_state = STATE_SHOW_LOGO3;
 				return;
 			}
 		}
-		if (_state == 2)
+		if (_state == STATE_SHOW_LOGO3)
 		{
 			_showLogoTimeCount += Time.deltaTime;
 			if (_showLogoTimeCount > _showLogoTime)
@@ -124,20 +124,20 @@ public class LogoManage : MonoBehaviour
 				logo4.SetActive(true);
 				logo5.SetActive(false);
 				_showLogoTimeCount = 0f;
-				_state = 3;
+				_state = STATE_SHOW_LOGO4;
 				return;
 			}
 		}
-		if (_state == 3)
+		if (_state == STATE_SHOW_LOGO4)
 		{
-			if (BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, 0) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, 1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, 0) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, 1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, 0) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, 1) || Input.GetKeyUp("k"))
+			if (BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, BXJoystick.PLAYER_1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, BXJoystick.PLAYER_2) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, BXJoystick.PLAYER_1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, BXJoystick.PLAYER_2) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, BXJoystick.PLAYER_1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, BXJoystick.PLAYER_2) || Input.GetKeyUp("k"))
 			{
 				logo4.SetActive(false);
 				logo5.SetActive(true);
-				_state = 4;
+				_state = STATE_SHOW_LOGO5;
 			}
 		}
-		else if (_state == 4 && (BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, 0) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, 1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, 0) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, 1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, 0) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, 1) || Input.GetKeyUp("k")))
+		else if (_state == STATE_SHOW_LOGO5 && (BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, BXJoystick.PLAYER_1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.A, BXJoystick.PLAYER_2) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, BXJoystick.PLAYER_1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.ENTER, BXJoystick.PLAYER_2) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, BXJoystick.PLAYER_1) || BXJoystick.GetButtonUp(BXjoystickKey.BX_KEY.DPAD_ENTER, BXJoystick.PLAYER_2) || Input.GetKeyUp("k")))
 		{
 			changeScene();
 		}

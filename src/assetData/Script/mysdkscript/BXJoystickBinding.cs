@@ -84,7 +84,7 @@ public class BXJoystickBinding : MonoBehaviour
         strUpTid = arrSplit[2];
         bool isGamePad = false;
         int deviceId = int.Parse(strUpTid);
-        if (deviceId == 0)
+        if (deviceId == BXJoystickManage.DEVICE_ID_0)
         {
             isGamePad = true;
         }
@@ -111,7 +111,7 @@ public class BXJoystickBinding : MonoBehaviour
         strDownTid = arrSplit[2];
         bool isGamePad = false;
         int deviceId = int.Parse(strDownTid);
-        if (deviceId == 0)
+        if (deviceId == BXJoystickManage.DEVICE_ID_0)
         {
             isGamePad = true;
         }
