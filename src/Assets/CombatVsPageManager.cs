@@ -22,7 +22,7 @@ public class CombatVsPageManager : MonoBehaviour {
 
 	public static CombatVsPageManager GetInstance () {
 		if (instance == null) {
-			GameObject objPrefab = Resources.Load(gameDef.GetInstance().CombatVsPageManager_prefab.ToString()) as GameObject;
+			GameObject objPrefab = Resources.Load(gameDef.GetInstance().CombatVsPageManager_prefab) as GameObject;
 			GameObject obj = Instantiate(objPrefab) as GameObject;
 			instance = obj.GetComponent<CombatVsPageManager>();
 		}
@@ -69,35 +69,35 @@ public class CombatVsPageManager : MonoBehaviour {
 	}
 
 	private void setP1LifeDisplay(int _num = 0){
-		P1LifeLabel.GetComponent<UILabel>().text = _num.ToString();
+		P1LifeLabel.text = _num.ToString();
 	}
 	private void setP1ZhaDanDisplay(int _num = 0){
-		P1ZhaDanLabel.GetComponent<UILabel>().text = _num.ToString();
+		P1ZhaDanLabel.text = _num.ToString();
 	}
 	private void setP1FirepowerDisplay(int _num = 0){
-		P1FirepowerLabel.GetComponent<UILabel>().text = _num.ToString();
+		P1FirepowerLabel.text = _num.ToString();
 	}
 	private void setP1ScoreDisplay(int _num = 0){
-		P1ScoreLabel.GetComponent<UILabel>().text = _num.ToString();
+		P1ScoreLabel.text = _num.ToString();
 	}
 	private void setP1SpeedDisplay(float _num = 0 ){
-		P1SpeedLabel.GetComponent<UILabel>().text = _num.ToString();
+		P1SpeedLabel.text = _num.ToString();
 	}
 
 	private void setP2LifeDisplay(int _num = 0){
-		P2LifeLabel.GetComponent<UILabel>().text = _num.ToString();
+		P2LifeLabel.text = _num.ToString();
 	}
 	private void setP2ZhaDanDisplay(int _num = 0){
-		P2ZhaDanLabel.GetComponent<UILabel>().text = _num.ToString();
+		P2ZhaDanLabel.text = _num.ToString();
 	}
 	private void setP2FirepowerDisplay(int _num = 0){
-		P2FirepowerLabel.GetComponent<UILabel>().text = _num.ToString();
+		P2FirepowerLabel.text = _num.ToString();
 	}
 	private void setP2ScoreDisplay(int _num = 0){
-		P2ScoreLabel.GetComponent<UILabel>().text = _num.ToString();
+		P2ScoreLabel.text = _num.ToString();
 	}
 	private void setP2SpeedDisplay(float _num = 0){
-		P2SpeedLabel.GetComponent<UILabel>().text = _num.ToString();
+		P2SpeedLabel.text = _num.ToString();
 	}
 
 }

@@ -152,7 +152,7 @@ public class MapKuai : MonoBehaviour
 
     void DongHua(string name, bool show = false)
     {
-        GameObject bang = Resources.Load(gameDef.GetInstance().map_prefab.ToString() + _id.ToString() + "_BAO") as GameObject;
+        GameObject bang = Resources.Load(gameDef.GetInstance().map_prefab + _id.ToString() + "_BAO") as GameObject;
         if (bang == null)
             return;
         GameObject obj = Instantiate(bang) as GameObject;

@@ -16,7 +16,7 @@ public class GameOverPage : PageBase {
 		public static GameOverPage GetInstance ()
 		{
 				if (instance == null) {					
-						GameObject res = Resources.Load (gameDef.GetInstance ().GameOverPage_prefab.ToString ()) as GameObject;
+						GameObject res = Resources.Load (gameDef.GetInstance ().GameOverPage_prefab) as GameObject;
 						GameObject go = Instantiate (res) as GameObject;
 
 						instance = go.GetComponent<GameOverPage> ();

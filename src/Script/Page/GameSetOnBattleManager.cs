@@ -27,7 +27,7 @@ public class GameSetOnBattleManager
 
 		public GameObject getGameSetUIPref ()
 		{	
-				gameSetGameObject = Resources.Load (gameDef.GetInstance().GameSetOnBattle_prefab.ToString ()) as GameObject;
+				gameSetGameObject = Resources.Load (gameDef.GetInstance().GameSetOnBattle_prefab) as GameObject;
 				return gameSetGameObject;
 		}
 }

@@ -7,7 +7,7 @@ public class LoadingPageOnBattle : MonoBehaviour
 		public static LoadingPageOnBattle GetInstance ()
 		{
 				if (instance == null) {					
-						GameObject res = Resources.Load (gameDef.GetInstance ().LoadingPage_prefab.ToString ()) as GameObject;
+						GameObject res = Resources.Load (gameDef.GetInstance ().LoadingPage_prefab) as GameObject;
 						GameObject go = Instantiate (res) as GameObject;
 						
 						instance = go.GetComponent<LoadingPageOnBattle> ();

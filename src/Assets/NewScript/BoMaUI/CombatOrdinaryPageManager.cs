@@ -79,7 +79,7 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 		
 		if(instance==null){			
 			// created GameObject 
-			var prefab=Resources.Load(gameDef.GetInstance().CombatOrdinaryPage_prefab.ToString()) as GameObject;
+			var prefab=Resources.Load(gameDef.GetInstance().CombatOrdinaryPage_prefab) as GameObject;
 			var go= Instantiate(prefab) as GameObject;
 			instance=go.GetComponent<CombatOrdinaryPageManager>();
 		}
@@ -226,45 +226,45 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 	//set player 1 ui info
 	
 	private void setP1LifeDisplay(int _num=0){	
-		P1LifeLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P1LifeLabel.text="x"+_num.ToString ();
 	}
 	
 	private void setP1ZhaDanDisplay(int _num=0){		
-		P1ZhaDanLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P1ZhaDanLabel.text="x"+_num.ToString ();
 	}
 	
 	private void setP1FirepowerDisplay(int _num=0){
-		P1FirepowerLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P1FirepowerLabel.text="x"+_num.ToString ();
 	}
 	
 	private void setP1ScoreDisplay(int _num=0){
-		P1ScoreLabel.GetComponent<UILabel>().text=_num.ToString ();
+		P1ScoreLabel.text=_num.ToString ();
 	}
 	
 	private void setP1SpeedDisplay(float _num=0){
-		P1SpeedLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P1SpeedLabel.text="x"+_num.ToString ();
 	}
 	
 	//set player 2 ui info 
 	
 	private void setP2LifeDisplay(int _num=0){
-		P2LifeLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P2LifeLabel.text="x"+_num.ToString ();
 	}
 	
 	private void setP2ZhaDanDisplay(int _num=0){
-		P2ZhaDanLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P2ZhaDanLabel.text="x"+_num.ToString ();
 	}
 	
 	private void setP2FirepowerDisplay(int _num=0){
-		P2FirepowerLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P2FirepowerLabel.text="x"+_num.ToString ();
 	}
 	
 	private void setP2ScoreDisplay(int _num=0){
-		P2ScoreLabel.GetComponent<UILabel>().text=_num.ToString ();
+		P2ScoreLabel.text=_num.ToString ();
 	}
 	
 	private void setP2SpeedDisplay(float _num=0){
-		P2SpeedLabel.GetComponent<UILabel>().text="x"+_num.ToString ();
+		P2SpeedLabel.text="x"+_num.ToString ();
 	}
 	
 	//goal display

@@ -46,7 +46,7 @@ public class Scene : MonoBehaviour {
 		{
 			_scene = GameObject.Find("Scene");
 		}
-		LoadScene(TableManager.GetInstance().LevelInfoTable[lId].name.ToString());
+		LoadScene(TableManager.GetInstance().LevelInfoTable[lId].name);
         //创建边缘碰撞体对象
         SceneManager.GetInstance().RoundLeft = GameObject.Find("roundLeft");
         SceneManager.GetInstance().RoundRight = GameObject.Find("roundRight");
@@ -295,7 +295,7 @@ public class Scene : MonoBehaviour {
 		}
 				
 		//家园混凝土
-		string prefabString = gameDef.GetInstance().map_prefab.ToString()+"3019";
+		string prefabString = gameDef.GetInstance().map_prefab+"3019";
 		GameObject iObj = Resources.Load(prefabString) as GameObject;
 		
 		
@@ -325,7 +325,7 @@ public class Scene : MonoBehaviour {
 				
 			}
 		}
-		prefabString = gameDef.GetInstance().map_prefab.ToString()+"301911";
+		prefabString = gameDef.GetInstance().map_prefab+"301911";
 		iObj = Resources.Load(prefabString) as GameObject;
 		
 		//基地资源		
@@ -343,7 +343,7 @@ public class Scene : MonoBehaviour {
 		_mapKuai1.MapSrcLevel = iml1;
 		_mapKuai1._id = 3019;
 		
-		prefabString = gameDef.GetInstance().map_prefab.ToString()+"301922";
+		prefabString = gameDef.GetInstance().map_prefab+"301922";
 		iObj = Resources.Load(prefabString) as GameObject;
 		
 		//基地護盾
@@ -392,11 +392,11 @@ public class Scene : MonoBehaviour {
 		
 		if( msl.id < 3000)
 		{
-			prefabString = gameDef.GetInstance().map_prefab.ToString()+msl.bkMap;
+			prefabString = gameDef.GetInstance().map_prefab+msl.bkMap;
 		}
 		else
 		{
-		    prefabString = gameDef.GetInstance().map_prefab.ToString()+msl.id.ToString();
+		    prefabString = gameDef.GetInstance().map_prefab+msl.id.ToString();
 		}
 		
 		GameObject iObj = Resources.Load(prefabString) as GameObject;
@@ -416,7 +416,7 @@ public class Scene : MonoBehaviour {
 				_homeX = xx;
 				_homeY = yy;
 						
-				prefabString = gameDef.GetInstance().map_prefab.ToString()+msl.bkMap;
+				prefabString = gameDef.GetInstance().map_prefab+msl.bkMap;
 			}
 			else if(conData.destruction == 3)//如果是不能放在城墙上的
 			{
@@ -449,7 +449,7 @@ public class Scene : MonoBehaviour {
 				_mapKuai.MapSrcLevel = msl;
 				_mapKuai._id = msl.id;
 				
-				prefabString = gameDef.GetInstance().map_prefab.ToString()+msl.bkMap;
+				prefabString = gameDef.GetInstance().map_prefab+msl.bkMap;
 				
 			}
 		}
@@ -529,7 +529,7 @@ public class Scene : MonoBehaviour {
 		if ((msl.id == 1001 
 		    || (msl.id == 1002 && SceneManager.GetInstance().doublePlayer == true)))
 		{
-			GameObject iObj = Resources.Load(gameDef.GetInstance().player_prefab.ToString()+msl.id.ToString()) as GameObject;
+			GameObject iObj = Resources.Load(gameDef.GetInstance().player_prefab+msl.id.ToString()) as GameObject;
 			SceneManager.GetInstance()._player[msl.id] = null;
 			SceneManager.GetInstance()._player[msl.id] = (GameObject)Instantiate(iObj);
 			GameObject go = SceneManager.GetInstance()._player[msl.id];
@@ -599,7 +599,7 @@ public class Scene : MonoBehaviour {
 	/// </summary>
 	public void showXingXing(GameObject go)
 	{
-		GameObject iObj = Resources.Load(gameDef.GetInstance().XingXing_prefab.ToString()) as GameObject;
+		GameObject iObj = Resources.Load(gameDef.GetInstance().XingXing_prefab) as GameObject;
 		goXingXing = (GameObject)Instantiate(iObj);	
 		goXingXing.transform.parent = SceneManager.GetInstance()._GameObjectSceneRoot.transform;
 		goXingXing.transform.position = new Vector3(go.transform.position.x,go.transform.position.y + 0.72f,-1f*(29f));		

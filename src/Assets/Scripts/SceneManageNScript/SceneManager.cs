@@ -693,7 +693,7 @@ public class SceneManager
 			p1.flg = 2;
 		}
 		
-		GameObject pre_baoZha = Resources.Load(gameDef.GetInstance().zhadan_prefab.ToString() + "02") as GameObject;
+		GameObject pre_baoZha = Resources.Load(gameDef.GetInstance().zhadan_prefab + "02") as GameObject;
 		for(int i = lPostion.Count-1;i>=0;i--)
 		{
 			MapKuai temp = null;
@@ -1463,7 +1463,7 @@ public class SceneManager
 	}
 	public void showXingXing(GameObject go){
 		
-		GameObject go2 = Resources.Load(gameDef.GetInstance().XingXing_prefab.ToString()) as GameObject;
+		GameObject go2 = Resources.Load(gameDef.GetInstance().XingXing_prefab) as GameObject;
 		
 		GameObject go1 = GameObject.Instantiate(go2) as GameObject;
 		go1.transform.parent = GetInstance()._GameObjectSceneRoot.transform;

@@ -311,7 +311,7 @@ public class CombatUI : MonoBehaviour {
 	}
 
 	private void setP1ScoreDisplay(int _num=0){
-		P1ScoreLabel.GetComponent<UILabel>().text=_num.ToString();
+		P1ScoreLabel.text=_num.ToString();
 	}	
 	//set player 2 ui info	
 	private void setP2LifeDisplay(int _num=0){
@@ -331,7 +331,7 @@ public class CombatUI : MonoBehaviour {
 	}
 	
 	private void setP2ScoreDisplay(int _num=0){
-		P2ScoreLabel.GetComponent<UILabel>().text=_num.ToString();
+		P2ScoreLabel.text=_num.ToString();
 	}	
 	
 	private string setDisplayNum(PlayerDisEnum _type,int _num){

@@ -29,7 +29,7 @@ public class CombatUIPageManager
 
 	public GameObject getCombatUIPref(){
 		
-		combatGameObject=Resources.Load(gameDef.GetInstance().CombatOrdinaryPage_prefab.ToString()) as GameObject;
+		combatGameObject=Resources.Load(gameDef.GetInstance().CombatOrdinaryPage_prefab) as GameObject;
 		
 		return combatGameObject;
 	}	

@@ -109,9 +109,9 @@ public class SelectGameLevelPage : PageBase
         setPlayerPos();
         setImageCur(goalButtonList[fouceLevel - 1]);
         bossLevelManage();
-        houWang.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "ZhengMianZou", false);
-        goblins.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "ZhengMianZou", true);
-        DouDouLong.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "ZhengMianZou", true);
+        houWang.state.SetAnimation(0, "ZhengMianZou", false);
+        goblins.state.SetAnimation(0, "ZhengMianZou", true);
+        DouDouLong.state.SetAnimation(0, "ZhengMianZou", true);
         
         if (GlobalData.isBack)
         {
@@ -595,11 +595,11 @@ public class SelectGameLevelPage : PageBase
     {
         if (GlobalData.playerModeState == 2)
         {
-            goblins.GetComponent<SkeletonAnimation>().state.SetAnimation(0, _str, false);
-            DouDouLong.GetComponent<SkeletonAnimation>().state.SetAnimation(0, _str, false);
+            goblins.state.SetAnimation(0, _str, false);
+            DouDouLong.state.SetAnimation(0, _str, false);
         }
         else {
-            goblins.GetComponent<SkeletonAnimation>().state.SetAnimation(0, _str, false);
+            goblins.state.SetAnimation(0, _str, false);
         }
     }
     void backToLevel(int _curLevel, int _oughtToLevel ) {
@@ -614,11 +614,11 @@ public class SelectGameLevelPage : PageBase
     }
     public  void Event (object sender, Spine.EventTriggeredArgs e){
         if (e.Event.String == "zou") {
-            houWang.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "ZhengMianZou2", false);           
+            houWang.state.SetAnimation(0, "ZhengMianZou2", false);           
            
         } 
         else if (e.Event.String == "zhuan") {
-                houWang.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "ZhengMianZou", false);
+                houWang.state.SetAnimation(0, "ZhengMianZou", false);
         }
         else if (e.Event.String == "gaoxingover") {
             playBattleMusical();

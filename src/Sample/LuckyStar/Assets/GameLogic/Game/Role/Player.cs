@@ -932,7 +932,7 @@ public class Player : MonoBehaviour
 				if (zhandan == null)
 				{
 					zhandan = Resources.Load(
-						gameDef.GetInstance().zhadan_prefab.ToString() + "01") as GameObject;
+						gameDef.GetInstance().zhadan_prefab + "01") as GameObject;
 				}
 				if (zhandan != null)
 				{
