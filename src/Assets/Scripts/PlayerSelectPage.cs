@@ -131,9 +131,9 @@ public class PlayerSelectPage : PageBase {
 	void AnimationScaleEnd(string _value){
 		GameObject _gameObject = null;
 		if(selectIndex == 0){
-			_gameObject = player1.gameObject;
+			_gameObject = player1;
 		}else{
-			_gameObject = player2.gameObject;
+			_gameObject = player2;
 		}
 		
 		if(_value == "true")
@@ -156,6 +156,6 @@ public class PlayerSelectPage : PageBase {
 		hashOption1.Add("x", 1);
 		hashOption1.Add("y", 1);
 		hashOption1.Add("z", 1);
-		iTween.ScaleTo(_gameObject.gameObject, hashOption1);
+		iTween.ScaleTo(_gameObject, hashOption1);
 	}
 }

@@ -44,46 +44,46 @@ public class LoadingPage : MonoBehaviour {
     }
 
 	public void hideTeaching(){
-		Teaching1.gameObject.SetActive(false);
-		Teaching2.gameObject.SetActive(false);
-		Teaching3.gameObject.SetActive(false);
-		Teaching4.gameObject.SetActive(false);
+		Teaching1.SetActive(false);
+		Teaching2.SetActive(false);
+		Teaching3.SetActive(false);
+		Teaching4.SetActive(false);
 	}
 
 	public void showTeaching(){
-		Teaching1.gameObject.SetActive(true);
-        Teaching2.gameObject.SetActive(true);
-        Teaching3.gameObject.SetActive(true);
-        Teaching4.gameObject.SetActive(true);
+		Teaching1.SetActive(true);
+        Teaching2.SetActive(true);
+        Teaching3.SetActive(true);
+        Teaching4.SetActive(true);
 	}
 
     private void Update() {
     }
 
 	public void displayTeaching1(){
-		Teaching1.gameObject.SetActive(true);
-        Teaching2.gameObject.SetActive(false);
-        Teaching3.gameObject.SetActive(false);
-        Teaching4.gameObject.SetActive(false);
+		Teaching1.SetActive(true);
+        Teaching2.SetActive(false);
+        Teaching3.SetActive(false);
+        Teaching4.SetActive(false);
 	}
 
 	public void displayTeaching2(){
-		Teaching1.gameObject.SetActive(false);
-        Teaching2.gameObject.SetActive(true);
-        Teaching3.gameObject.SetActive(false);
-        Teaching4.gameObject.SetActive(false);
+		Teaching1.SetActive(false);
+        Teaching2.SetActive(true);
+        Teaching3.SetActive(false);
+        Teaching4.SetActive(false);
 	}
 
     public void displayTeaching3(){
-		Teaching1.gameObject.SetActive(false);
-        Teaching2.gameObject.SetActive(false);
-        Teaching3.gameObject.SetActive(true);
-        Teaching4.gameObject.SetActive(false);
+		Teaching1.SetActive(false);
+        Teaching2.SetActive(false);
+        Teaching3.SetActive(true);
+        Teaching4.SetActive(false);
 	}
     public void displayTeaching4() {
-        Teaching1.gameObject.SetActive(false);
-        Teaching2.gameObject.SetActive(false);
-        Teaching3.gameObject.SetActive(false);
-        Teaching4.gameObject.SetActive(true);
+        Teaching1.SetActive(false);
+        Teaching2.SetActive(false);
+        Teaching3.SetActive(false);
+        Teaching4.SetActive(true);
     }
 }

@@ -162,9 +162,9 @@ public class ModeSelectPage : PageBase
 		{
 				GameObject _gameObject = null;
 				if (selectIndex == 0) {
-						_gameObject = maoXianMode.gameObject;
+						_gameObject = maoXianMode;
 				} else {
-						_gameObject = gameSetMode.gameObject;
+						_gameObject = gameSetMode;
 				}
 				if (_value == "true") {
 					

@@ -88,7 +88,7 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 	void Start () {
 		//关强显示
 		dispLevelNo();
-		moveToPath(BeganAni.gameObject,"BeganAniPath");
+		moveToPath(BeganAni,"BeganAniPath");
 		countDownTimer.gameObject.SetActive(false);
 		initData();
 	}
@@ -369,7 +369,7 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 		}
 		
 		if(_value=="mushSpritePath"){		
-			scaleToAni(BeganAll.gameObject);
+			scaleToAni(BeganAll);
 		}
 	}
 	

@@ -110,7 +110,7 @@ public class CombatUI : MonoBehaviour {
 
 		countDownTimer.gameObject.SetActive(false);
 
-		moveToPath(BeganAni.gameObject,"BeganAniPath");
+		moveToPath(BeganAni,"BeganAniPath");
 
 		displayType();
 
@@ -133,24 +133,24 @@ public class CombatUI : MonoBehaviour {
 		switch (type) {
 		case 0:
 			//最底部 序号1            主要挂灯笼
-			Deng.gameObject.SetActive(true);
+			Deng.SetActive(true);
 			dengBGSprite.gameObject.SetActive(true);
-			Boss.gameObject.SetActive(false);
-			Guai.gameObject.SetActive(false);
+			Boss.SetActive(false);
+			Guai.SetActive(false);
 			break;
 		case 1:
 			//中间 序号2              主要挂BOSS数
-			Deng.gameObject.SetActive(false);
+			Deng.SetActive(false);
 			dengBGSprite.gameObject.SetActive(false);
-			Boss.gameObject.SetActive(true);
-			Guai.gameObject.SetActive(false);
+			Boss.SetActive(true);
+			Guai.SetActive(false);
 			break;
 		case 2:
 			//顶部 序号3              主要挂怪物数
-			Deng.gameObject.SetActive(false);
+			Deng.SetActive(false);
 			dengBGSprite.gameObject.SetActive(false);
-			Boss.gameObject.SetActive(false);
-			Guai.gameObject.SetActive(true);
+			Boss.SetActive(false);
+			Guai.SetActive(true);
 			break;
 		default:
 			break;
@@ -453,7 +453,7 @@ public class CombatUI : MonoBehaviour {
 		}
 		
 		if(_value=="mushSpritePath"){		
-			scaleToAni(BeganAll.gameObject);
+			scaleToAni(BeganAll);
 			TweenAlpha.Begin(beganPanel,1f,0.5f);
 		}
 	}

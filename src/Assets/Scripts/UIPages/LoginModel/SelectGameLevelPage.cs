@@ -278,11 +278,11 @@ public class SelectGameLevelPage : PageBase
     {
         if (_level == 20)
         {
-            boss.gameObject.transform.position = bossPos.position;
+            boss.transform.position = bossPos.position;
         }
         else
         {
-            boss.gameObject.transform.position = bossPos2.position;
+            boss.transform.position = bossPos2.position;
         }
     }
     void setNewBrandPosition()
