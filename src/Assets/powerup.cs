@@ -14,7 +14,6 @@ public class powerup : MonoBehaviour {
 	}
 
 	public void StartMove(){
-		iTween itween = this.GetComponent<iTween> ();
 		Hashtable move = new Hashtable();
 		move.Add("y", 0.1);
 		move.Add("time", 3);

@@ -100,7 +100,6 @@ public class RankingPage : PageBase
 		
 		targetCup.gameObject.SetActive(true);
 		
-		iTweenPath awardMove = gameObject.GetComponent<iTweenPath>();
 		Vector3[] nodes = iTweenPath.GetPath(awardPath);
 		
 		Hashtable hashOption = new Hashtable();

@@ -13,8 +13,6 @@ public class RedayBeganPage : MonoBehaviour {
 	}
 	
 	void moveToPath(){
-		Transform effectTransform = transform;
-		iTweenPath awardMove = gameObject.GetComponent<iTweenPath>();
 		Vector3[] nodes = iTweenPath.GetPath("effectPath");
 		
 		Hashtable hashOption = new Hashtable();
@@ -23,6 +21,6 @@ public class RedayBeganPage : MonoBehaviour {
 		hashOption.Add("movetopath", true);
 		hashOption.Add("looptype", iTween.LoopType.none);
 		hashOption.Add("delay", 1);
-		iTween.MoveTo(effectTransform.gameObject, hashOption);
+		iTween.MoveTo(gameObject, hashOption);
 	}
 }

@@ -150,7 +150,6 @@ public class GameOverPage : PageBase {
 
 		public void movePath ()
 		{
-				var ip = this.gameObject.GetComponent<iTweenPath> ();
 				Vector3[] path = iTweenPath.GetPath ("movePathd");
 				
 				Hashtable moveTo = new Hashtable ();

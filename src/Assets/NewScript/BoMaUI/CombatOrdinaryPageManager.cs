@@ -342,8 +342,6 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 	
 	//ani move to
 	void moveToPath(GameObject _gameObject,string _str){
-		Transform transform=_gameObject.transform;
-		iTweenPath path=this.gameObject.GetComponent<iTweenPath>();
 		Vector3[] vec=iTweenPath.GetPath(_str);
 		Hashtable hash=new Hashtable();
 		
@@ -356,7 +354,7 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 		hash.Add("oncompleteparams",_str);
 		hash.Add("oncompletetarget",this.gameObject);
 		
-		iTween.MoveTo(transform.gameObject,hash);
+		iTween.MoveTo(_gameObject,hash);
 	}
 	
 	void AnimationEnd(string _value){
@@ -374,7 +372,6 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 	}
 	
 	void scaleToAni(GameObject _gameObject){
-		Transform transform=_gameObject.transform;
 		Hashtable hash=new Hashtable();
 		hash.Add("x", 2);
 		hash.Add("y", 2);
@@ -385,7 +382,7 @@ public class CombatOrdinaryPageManager : MonoBehaviour
 		hash.Add("oncomplete","AnimationScaleEnd");
 		hash.Add("oncompleteparams","end");
 		hash.Add("oncompletetarget",this.gameObject);		
-		iTween.ScaleTo(transform.gameObject,hash);
+		iTween.ScaleTo(_gameObject,hash);
 	}
 	
 	

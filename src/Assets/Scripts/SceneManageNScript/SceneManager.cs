@@ -1456,10 +1456,6 @@ public class SceneManager
 	
 	public void ShouMapKuai()
 	{
-		MapKuai mk;
-		GameObject goj;
-		float x,y;
-		int i,j;
 	}
 	public void showXingXing(GameObject go){
 		

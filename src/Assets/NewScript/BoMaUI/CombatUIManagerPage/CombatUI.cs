@@ -426,8 +426,6 @@ public class CombatUI : MonoBehaviour {
 	#region anim begin
 	//ani move to
 	void moveToPath(GameObject _gameObject,string _str){
-		Transform transform=_gameObject.transform;
-		iTweenPath path=this.gameObject.GetComponent<iTweenPath>();
 		Vector3[] vec=iTweenPath.GetPath(_str);
 		Hashtable hash=new Hashtable();
 		
@@ -440,7 +438,7 @@ public class CombatUI : MonoBehaviour {
 		hash.Add("oncompleteparams",_str);
 		hash.Add("oncompletetarget",this.gameObject);
 		
-		iTween.MoveTo(transform.gameObject,hash);
+		iTween.MoveTo(_gameObject,hash);
 	}
 	
 	void AnimationEnd(string _value){
@@ -459,7 +457,6 @@ public class CombatUI : MonoBehaviour {
 	}
 	
 	void scaleToAni(GameObject _gameObject){
-		Transform transform=_gameObject.transform;
 		Hashtable hash=new Hashtable();
 		hash.Add("x", 2);
 		hash.Add("y", 2);
@@ -471,7 +468,7 @@ public class CombatUI : MonoBehaviour {
 		hash.Add("oncomplete","AnimationScaleEnd");
 		hash.Add("oncompleteparams","end");
 		hash.Add("oncompletetarget",this.gameObject);		
-		iTween.ScaleTo(transform.gameObject,hash);
+		iTween.ScaleTo(_gameObject,hash);
 	}
 	
 	void OnUpdateTween(float value){	
